@@ -1,0 +1,48 @@
+namespace DeviceUtilityLibrary.GUI.EmbeddedDialog
+{
+    public partial class ScrollableDialog : EmbeddedDialog
+    {
+        public ScrollableDialog()
+        {
+            InitializeComponent();
+            // Runs after InitializeComponent so that adjustSize works on the designed controls.
+            adjustSize();
+        }
+
+        public string Message
+        {
+            get { return guiTB_MessageText.Text; }
+            set { guiTB_MessageText.Text = value; }
+        }
+
+        /// <summary>
+        /// Read-only; it reflects the check box directly, so read it after show returns.
+        /// </summary>
+        public bool DoNotShowAgain
+        {
+            get { return guiCB_DontShowAgain.Checked; }
+        }
+
+        /// <summary>
+        /// Creates, fills and shows a new dialog in the parent; the click handlers below set
+        /// a_enReturn for the result.
+        /// </summary>
+        public static EmbeddedDialogReturn showDialog(System.Windows.Forms.Control p_oParent, string p_osCaption, string p_osMessage)
+        {
+            ScrollableDialog tempoDialog = new ScrollableDialog();
+            tempoDialog.Caption = p_osCaption;
+            tempoDialog.Message = p_osMessage;
+            return tempoDialog.show(p_oParent);
+        }
+
+        private void guiB_OK_Click(object sender, System.EventArgs e)
+        {
+            a_enReturn = EmbeddedDialogReturn.OK;
+        }
+
+        private void guiB_Cancel_Click(object sender, System.EventArgs e)
+        {
+            a_enReturn = EmbeddedDialogReturn.CANCEL;
+        }
+    }
+}

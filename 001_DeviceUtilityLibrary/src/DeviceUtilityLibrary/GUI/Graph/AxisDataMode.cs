@@ -1,0 +1,9 @@
+namespace DeviceUtilityLibrary.GUI.Graph
+{
+    public enum AxisDataMode
+    {
+        TEXT,
+        NUMERIC,
+        TIME
+    }
+}

@@ -1,0 +1,8 @@
+namespace DeviceUtilityLibrary.GUI.Graph
+{
+    public enum AxisPosition
+    {
+        LEFT,
+        RIGHT
+    }
+}

@@ -1,0 +1,9 @@
+namespace DeviceUtilityLibrary.GUI.Menu
+{
+    public enum MenuControlItemState
+    {
+        NORMAL,
+        DISABLED,
+        INVISIBLE
+    }
+}

@@ -1,0 +1,10 @@
+namespace DeviceUtilityLibrary.GUI.Menu
+{
+    internal enum ScrollActivity
+    {
+        NONE,
+        UP,
+        DOWN,
+        SLIDE
+    }
+}

@@ -1,0 +1,10 @@
+namespace DeviceUtilityLibrary.GUI
+{
+	public enum TriangleOrientation
+	{
+		UP,
+		DOWN,
+        LEFT,
+		RIGHT
+	}
+}
