@@ -1,5 +1,4 @@
 using System;
-using SysCommon.DccFiles;
 
 namespace LogDataViewerLB452.Control
 {

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 
 using DeviceUtilityLibrary.IO;
-using DeviceUtilityLibrary.IO_Port;
 
 using LogDataViewerLB452.View;
 

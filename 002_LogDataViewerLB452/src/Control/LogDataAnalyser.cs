@@ -52,7 +52,7 @@ namespace LogDataViewerLB452.Control
             ChannelData[] aoChannelDatas = new ChannelData[4];
 
             //Reset channel activity records
-            a_uiActiveChannels = 0;
+            UInt32 uiActiveChannels = 0;
 
             for (int i = 0; i < iNumChannelsInLine; i++)
             {
@@ -132,9 +132,12 @@ namespace LogDataViewerLB452.Control
                 aoChannelDatas[uiChannelNumber-1] = oCD;
 
                 // Built from this line only, since the mask was cleared before the loop.
-                a_uiActiveChannels |= (UInt32)(1 << (byte)(uiChannelNumber-1));
+                uiActiveChannels |= (UInt32)(1 << (byte)(uiChannelNumber-1));
             }
             
+            // Taken over only with the line, so a line that fails to decode leaves the mask of the
+            // last decoded line.
+            a_uiActiveChannels = uiActiveChannels;
             a_oDataList.Add(aoChannelDatas);
 
             return aoChannelDatas;

@@ -14,7 +14,7 @@ namespace DeviceUtilityLibrary.Processes
     {
       get
       {
-        return false;
+        return true;
       }
     }
     #endregion class properties

@@ -119,7 +119,10 @@ namespace DeviceUtilityLibrary.Processes
             }
             else
             {
-                DelegateInvoker.AsyncInvokeDelegate(del, args);
+                // BeginInvoke takes the arguments followed by a callback and a state, both null.
+                object[] aoBeginInvokeArgs = new object[args.Length + 2];
+                args.CopyTo(aoBeginInvokeArgs, 0);
+                DelegateInvoker.AsyncInvokeDelegate(del, aoBeginInvokeArgs);
             }
         }
     }
