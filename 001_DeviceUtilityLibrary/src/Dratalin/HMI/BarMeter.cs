@@ -296,17 +296,9 @@ namespace Dratalin.HMI
 					// The painted readout uses m_internalValue while the bar uses m_value; both
 					// must be set here for them to match.
 					m_internalValue = m_value;
-					// m_barRectangle and the display rectangle come from the last paint, so before
-					// the first paint this invalidates empty rectangles and nothing is redrawn
-					// until the next full paint.
-					Invalidate (m_barRectangle); // this invalidates the bar rectangle and only that...which is what we need
-					if (m_displayValue.Visible)
-					{
-						if (m_displayValue.Rectangle != Rectangle.Empty)
-						{
-							Invalidate (m_displayValue.Rectangle);
-						}
-					}
+					// The whole control is repainted, because the readout is sized to the new text
+					// and may be wider than the areas of the last paint.
+					Invalidate ();
 				}
 			}
 		}

@@ -55,9 +55,9 @@ namespace DeviceUtilityLibrary.GUI.Graph {
       int l_iPixelsForLineProbe = (int) ((float)p_iPixel/(float)a_iScaleDensity);
       int l_iNumberInterval = l_iPixelsForLineProbe;
       if (a_oDataSet != null) {
-        // The number of data points in the visible range is halved until it fits the pixels
+        // The number of point intervals in the visible range is halved until it fits the pixels
         // available at the current density. A result below 2 is raised to 2.
-        l_iNumberInterval = (int)System.Math.Round(a_oDataSet.Count*MaxValue - a_oDataSet.Count*MinValue);
+        l_iNumberInterval = (int)System.Math.Round((a_oDataSet.Count-1)*MaxValue - (a_oDataSet.Count-1)*MinValue);
         while (l_iNumberInterval > l_iPixelsForLineProbe)
           l_iNumberInterval = l_iNumberInterval/2;
       }

@@ -66,8 +66,12 @@ namespace DeviceUtilityLibrary.GUI.Graph
         public override float getOffset(int p_iPixel)
         {
             float fWidth = getScaleWidth(p_iPixel);
-            // Distance from MinValue to the previous multiple of the step. A step of 0 gives NaN.
-            return Math.Abs(MinValue % fWidth);
+            // Distance from MinValue to the next multiple of the step in the direction of the
+            // axis. A step of 0 gives NaN.
+            float fOffset = Math.Abs(MinValue % fWidth);
+            if ((fOffset != 0) && ((MinValue > 0) == (MinValue < MaxValue)))
+                fOffset = fWidth - fOffset;
+            return fOffset;
         }
 
         // Refer to base class.

@@ -149,6 +149,8 @@ namespace DeviceUtilityLibrary.GUI.Graph
 			this.InitializeComponent();
 			a_oGrid = new GraphGrid( p_enGraphMode, a_oDataSets);
 			a_oLegend = new Legend(a_oDataSets);
+			// The axes and the legend draw with the control's own font until another is set.
+			AxisFont = this.Font;
 
 			a_oZoomButtons = new ZoomButtons( this);
 			a_oZoomButtons.Visible = false;
@@ -323,7 +325,8 @@ namespace DeviceUtilityLibrary.GUI.Graph
 				// margins.
 				a_oGrid.XAxis.setPosition( l_iLeft, Height - 1 - l_iBottom + a_iAxisGap, Width - (l_iLeft+l_iRight), g);
 				a_oGrid.reshape( l_iLeft, l_iTop, Width - (l_iLeft+l_iRight), Height - (l_iTop+l_iBottom) );
-				a_oGrid.XAxis.Paint(g);
+				if (a_oGrid.XAxis.Visible)
+					a_oGrid.XAxis.Paint(g);
 				enu = a_oDataSets.GetEnumerator();
 				while (enu.MoveNext())
 				{

@@ -288,9 +288,9 @@ namespace DeviceUtilityLibrary.GUI.Graph
                 }
                 else
                 {
-                    // In data mode the X position is the sample's fraction of the count. For
-                    // example, 4 samples give 0, 0.25, 0.5 and 0.75.
-                    x_ = a_oXAxis.transformValue((float)i / (float)p_oDataLine.Data.Count, false);
+                    // In data mode the X position is the sample's fraction of the last index, as
+                    // AxisData labels it. For example, 4 samples give 0, 1/3, 2/3 and 1.
+                    x_ = a_oXAxis.transformValue((float)i / (float)Math.Max(1, p_oDataLine.Data.Count - 1), false);
                 }
 
 

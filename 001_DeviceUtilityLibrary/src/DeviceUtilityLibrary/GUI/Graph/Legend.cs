@@ -19,7 +19,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
         public System.Drawing.Font Font { get { return this.a_oFont; } set { this.a_oFont = value; } }
 
         private List<DataLine> a_oDataLines = null;
-        private Color a_oBackColor = System.Drawing.Color.Black;
+        private Color a_oBackColor = System.Drawing.Color.LightGray;
         private bool a_bVisible = false;
         private int a_iBorder = 5;
 
@@ -53,7 +53,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
             Pen axisPen = new Pen(Color.Black, 1);
             Brush axisStringBrush = new SolidBrush(Color.Black);
 
-            FillRectangle(p_oGraphics, new SolidBrush(Color.LightGray), 0, 0, this.a_iWidth, this.a_iHeight);
+            FillRectangle(p_oGraphics, new SolidBrush(a_oBackColor), 0, 0, this.a_iWidth, this.a_iHeight);
             DrawRectangle(p_oGraphics, axisPen, 0, 0, this.a_iWidth, this.a_iHeight);
 
             int iLineHeight = (int)GraphicsStringHelper.GetLabelSize(p_oGraphics, " ", this.Font).Height;

@@ -57,7 +57,7 @@ namespace DeviceUtilityLibrary.GUI.Indicator
                 Pen FormBorderPen = new Pen(ForeColor, a_iBorderWidth);
                 // The rectangle spans Width - 1 and Height - 1 so the right and bottom lines stay
                 // inside the client area.
-                e.Graphics.DrawRectangle(FormBorderPen, 0, 0, this.Width - 1, this.Height - 1);
+                g.DrawRectangle(FormBorderPen, 0, 0, this.Width - 1, this.Height - 1);
                 FormBorderPen.Dispose();
             }
             paintbuffer.Flush();
