@@ -46,16 +46,15 @@ namespace LogDataViewer.Tests
             using (UiThread oUi = new UiThread(() => createForm(oFirst = new TextBox(), oSecond = new TextBox())))
             {
                 oUi.invoke(() => oFirst.Focus());
-                oUi.invoke(() =>
+                // One key at a time, each handled before the next, as a user types them.
+                string[] asTexts = { "1", "1a", "1ab", "1a", "1a", "1aC", "1aC.", "1aC.", "1aC.d" };
+                int[] aiKeys = { '1', 'A', 'B', 8, 20, 'C', 190, 20, 'D' };
+                for (int i = 0; i < aiKeys.Length; i++)
                 {
-                    foreach (int iKey in new int[] { '1', 'A', 'B', 8, 20, 'C', 190, 20, 'D' })
-                        KeyBoardUtil.sendKey(iKey);
-                });
-                Assert.True(oUi.waitFor(() => oFirst.Text == "1aC.d"), oFirst.Text);
-                Assert.False(KeyBoardUtil.IsCapsLock());
-                KeyBoardUtil.sendKey((int)KeyBoardUtil.VirtualKey.CAPITAL);
-                Assert.True(KeyBoardUtil.IsCapsLock());
-                KeyBoardUtil.sendKey((int)KeyBoardUtil.VirtualKey.CAPITAL);
+                    oUi.invoke(() => KeyBoardUtil.sendKey(aiKeys[i]));
+                    Assert.True(oUi.waitFor(() => oFirst.Text == asTexts[i]), oFirst.Text);
+                    Assert.Equal(i >= 4 && i < 7, KeyBoardUtil.IsCapsLock());
+                }
 
                 oUi.invoke(() => KeyBoardUtil.sendKey(Keys.Tab));
                 Assert.True(oUi.waitFor(() => oSecond.Focused), "Tab did not move the focus");

@@ -60,6 +60,8 @@ namespace DeviceUtilityLibrary.GUI.OnScreenKeyboard
         {
             // Dieser Aufruf ist für den Windows Form-Designer erforderlich.
             InitializeComponent();
+            // A click on a key leaves the focus on the control that takes the typed key.
+            SetStyle(ControlStyles.Selectable, false);
             // This calls the abstract createKeyList from the base constructor, before the subclass
             // constructor has run, so subclass fields set there are not yet assigned.
             updateKeyList();

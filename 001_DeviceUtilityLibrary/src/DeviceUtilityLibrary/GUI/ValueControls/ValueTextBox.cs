@@ -90,8 +90,11 @@ namespace DeviceUtilityLibrary.GUI.ValueControls
 
     protected override void OnClick(EventArgs e)
     {
-      // Clicks go through the same toggle as focus.
-      OnGotFocus(EventArgs.Empty);
+      // A click opens the field only when the focus it took has not opened one already.
+      if (a_oEditField == null)
+      {
+        OnGotFocus(EventArgs.Empty);
+      }
     }
 
     public void ChangeValue()

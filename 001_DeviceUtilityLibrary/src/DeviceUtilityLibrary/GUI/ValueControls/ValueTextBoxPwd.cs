@@ -60,8 +60,10 @@ namespace DeviceUtilityLibrary.GUI.ValueControls
 
       if (this.EditField != null)
       {
-        // Runs after the base has created the edit field, so typing there is masked too.
+        // Runs after the base has created the edit field, so typing there is masked too; the
+        // field edits the clear text, not the mask.
         this.EditField.PasswordChar = PASSWORD_CHARACTER;
+        this.EditField.Text = this.ClearText;
       }
     }
     #endregion methods
