@@ -12,7 +12,9 @@ fi
 
 export MONO_IOMAP=all
 if [ -z "${DISPLAY:-}" ]; then
-    export DISPLAY=:77
+    n=77
+    while [ -e "/tmp/.X$n-lock" ]; do n=$((n + 1)); done
+    export DISPLAY=:$n
     Xvfb "$DISPLAY" -screen 0 1280x1024x24 >/dev/null 2>&1 &
     XVFB_PID=$!
     sleep 2
