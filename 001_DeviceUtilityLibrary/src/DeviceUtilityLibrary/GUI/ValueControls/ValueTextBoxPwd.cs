@@ -60,9 +60,18 @@ namespace DeviceUtilityLibrary.GUI.ValueControls
 
       if (this.EditField != null)
       {
-        // Runs after the base has created the edit field, so typing there is masked too; the
-        // field edits the clear text, not the mask.
+        // Runs after the base has created the edit field, so typing there is masked too.
         this.EditField.PasswordChar = PASSWORD_CHARACTER;
+      }
+    }
+
+    protected override void OnControlAdded(System.Windows.Forms.ControlEventArgs e)
+    {
+      base.OnControlAdded(e);
+      // The edit field edits the clear text, not the mask; it is added before it takes the
+      // focus, so this text does not count as an edit.
+      if (e.Control == this.EditField)
+      {
         this.EditField.Text = this.ClearText;
       }
     }
