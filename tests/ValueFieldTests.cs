@@ -20,7 +20,6 @@ namespace LogDataViewer.Tests
         }
 
         /// <summary>
-        /// The caret of a new edit field stands before its text, so typed keys go in front.
         /// Keys 4, 2 and Enter of a keyboard, pressed with Mono's focus on the press.
         /// </summary>
         private class EnterKeyboard : KeyboardTests.TestKeyboard
@@ -71,6 +70,7 @@ namespace LogDataViewer.Tests
                 int iChanged = 0;
                 oUi.invoke(() =>
                 {
+                    // The caret of a new edit field stands before its text, so typed keys go in front.
                     oBox.Text = "";
                     oBox.ValueChanged += (s, e) => iChanged++;
                 });
