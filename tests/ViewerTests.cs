@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -85,7 +86,7 @@ namespace LogDataViewer.Tests
                 oUi.post(() => oForm.openLogFile(osFile));
                 Form oMessage = oUi.waitForDialog();
                 Assert.Contains("MessageBox", oMessage.GetType().FullName);
-                oUi.invoke(() => oMessage.Close());
+                oUi.closeDialog(oMessage);
                 Assert.True(oUi.waitFor(() => shownChannels(oForm).Count == 2), "channels not shown");
                 Assert.Equal(new[] { "CHANNEL 1 Level [mm] 10", "CHANNEL 2 Level [%] 50" }, oUi.invoke(() => shownChannels(oForm)));
             }
@@ -127,10 +128,22 @@ namespace LogDataViewer.Tests
         }
 
         /// <summary>
-        /// A gauge in the test: sends the lines to the first client, the first at once and then
-        /// one per interval, and closes.
+        /// Lines of the single data log file in the directory; 0 while there is none.
         /// </summary>
-        private static int startGauge(string[] p_asLines, int p_iInterval)
+        private static int loggedLines(string p_osLogDirectory)
+        {
+            string[] asFiles = Directory.GetFiles(p_osLogDirectory);
+            return (asFiles.Length == 1) ? File.ReadAllLines(asFiles[0]).Length : 0;
+        }
+
+        /// <summary>
+        /// A gauge in the test: sends the lines to the first client, the header and the first data
+        /// line at once, each further one once the line before it stands in the data log and the
+        /// interval has passed since, and closes. The data log drops a line that comes within its
+        /// interval of the last one written, which on a busy machine lines sent one per interval
+        /// can do.
+        /// </summary>
+        private static int startGauge(string[] p_asLines, string p_osLogDirectory, int p_iInterval)
         {
             TcpListener oListener = new TcpListener(IPAddress.Loopback, 0);
             oListener.Start();
@@ -141,7 +154,13 @@ namespace LogDataViewer.Tests
                 {
                     for (int i = 0; i < p_asLines.Length; i++)
                     {
-                        Thread.Sleep(i > 0 ? p_iInterval : 0);
+                        if (i > 1)
+                        {
+                            Stopwatch oWatch = Stopwatch.StartNew();
+                            while ((loggedLines(p_osLogDirectory) < i) && (oWatch.ElapsedMilliseconds < 20000))
+                                Thread.Sleep(20);
+                            Thread.Sleep(p_iInterval);
+                        }
                         oWriter.WriteLine(p_asLines[i]);
                         oWriter.Flush();
                     }
@@ -157,7 +176,7 @@ namespace LogDataViewer.Tests
             string osLogDirectory = Path.Combine(newHome(), "datalog");
             Directory.CreateDirectory(osLogDirectory);
             string[] asLines = { HEADER, line(0, 10, 50), line(1, 11, 51), line(2, 12, 52), line(3, 13, 53) };
-            int iPort = startGauge(asLines, 600);
+            int iPort = startGauge(asLines, osLogDirectory, 600);
 
             ConnectionConfig oConnection = new ConnectionConfig();
             oConnection.IP_Address = "127.0.0.1";
@@ -174,7 +193,7 @@ namespace LogDataViewer.Tests
                 MainGUI oForm = (MainGUI)oUi.Form;
                 oUi.invoke(() => oForm.connect());
                 Assert.Equal("Connected to 127.0.0.1:" + iPort, oUi.invoke(() => status(oForm, "guiSSL_Connection")));
-                Assert.True(oUi.waitFor(() => status(oForm, "guiSSL_Connection") == "Not connected"), "connection not closed");
+                Assert.True(oUi.waitFor(() => status(oForm, "guiSSL_Connection") == "Not connected", 60000), "connection not closed");
                 Assert.True(oUi.waitFor(() => shownChannels(oForm).SequenceEqual(new[] { "CHANNEL 1 Level [mm] 13", "CHANNEL 2 Level [%] 53" })),
                     string.Join(", ", oUi.invoke(() => shownChannels(oForm))));
 
@@ -203,7 +222,7 @@ namespace LogDataViewer.Tests
                 MainGUI oForm = (MainGUI)oUi.Form;
                 oUi.post(() => oForm.connect());
                 Form oMessage = oUi.waitForDialog();
-                oUi.invoke(() => oMessage.Close());
+                oUi.closeDialog(oMessage);
                 Assert.True(oUi.waitFor(() => oForm.Visible && status(oForm, "guiSSL_Connection") == "Not connected"));
                 oUi.invoke(() => oForm.openLogFile(osFile));
                 Assert.Equal(2, oUi.invoke(() => shownChannels(oForm).Count));
