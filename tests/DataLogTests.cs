@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -59,6 +60,17 @@ namespace LogDataViewer.Tests
         }
 
         [Fact]
+        public void ALogFileThatCannotBeCreatedStopsTheDataLog()
+        {
+            string osDirectory;
+            DataLogManager oManager = newManager(out osDirectory);
+            oManager.DataLogFile.start();
+            Directory.Delete(osDirectory);
+            oManager.doDataLog("lost");
+            Assert.False(oManager.DataLogFile.Enabled);
+        }
+
+        [Fact]
         public void AFullDataLogFileIsFollowedByANewOneWithTheHeader()
         {
             string osDirectory = Path.Combine(ViewerTests.newHome(), "datalog");
@@ -76,6 +88,23 @@ namespace LogDataViewer.Tests
             Assert.NotEqual(osFirstFile, oFile.ActualLogFile);
             Assert.Equal(new[] { "header", "first" }, File.ReadAllLines(Path.Combine(osDirectory, osFirstFile)));
             Assert.Equal(new[] { "header", "second" }, File.ReadAllLines(Path.Combine(osDirectory, oFile.ActualLogFile)));
+        }
+
+        [Fact]
+        public void LogValuesAreReadWithAPointWhateverTheLocale()
+        {
+            CultureInfo oCulture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                ChannelData oData = new LogDataAnalyser().decodeLogString("2026-12-01 10:00:00.0;1;10.5;120;25.1;RUN;1")[0];
+                Assert.Equal(10.5f, oData.a_fLevel);
+                Assert.Equal(25.1f, oData.a_fDetectorTemperature);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = oCulture;
+            }
         }
 
         [Fact]

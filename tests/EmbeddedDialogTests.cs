@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using DeviceUtilityLibrary.GUI.EmbeddedDialog;
@@ -153,6 +154,8 @@ namespace LogDataViewer.Tests
                 Assert.True(oUi.waitFor(() => oProgress.Value > 0), "no progress shown");
                 oFinish.Set();
                 Assert.True(oUi.waitFor(() => enReturn == EmbeddedDialogReturn.OK), "did not close when the work ended");
+                System.Windows.Forms.Timer oTimer = (System.Windows.Forms.Timer)typeof(WorkingDialog).GetField("guiP_ProgressTimer", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(oDialog);
+                Assert.False(oUi.invoke(() => oTimer.Enabled), "the progress timer runs on after the dialog closed");
 
                 bool bWorkEnded = false;
                 enReturn = EmbeddedDialogReturn.NOTHING;

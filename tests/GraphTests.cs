@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DeviceUtilityLibrary.GUI.Graph;
 using DeviceUtilityLibrary.GUI.Indicator;
+using DeviceUtilityLibrary.GUI.Menu;
 using Dratalin.HMI;
 using Xunit;
 
@@ -117,6 +118,10 @@ namespace LogDataViewer.Tests
                     Assert.Equal(100.0, (double)oMeter.Value);
                     oMeter.Value = -5;
                     Assert.Equal(0.0, (double)oMeter.Value);
+                    oMeter.Value = new double[] { 150, 250 };
+                    Assert.Equal(100.0, (double)oMeter.Value);
+                    oMeter.Value = new double[0];
+                    Assert.Equal(100.0, (double)oMeter.Value);
                     oMeter.MinValue = 100;
                     oMeter.MaxValue = 0;
                     oMeter.Value = 150;
@@ -132,6 +137,94 @@ namespace LogDataViewer.Tests
                     Assert.Equal(oMeter.ClientRectangle, oInvalid);
                 });
             }
+        }
+
+        [Fact]
+        public void ZoomShowsTheScaledPartOfTheRangeAndTheButtonsZoomInAndOut()
+        {
+            NumericGraph oGraph = new NumericGraph();
+            oGraph.XAxis.MinValue = 0;
+            oGraph.XAxis.MaxValue = 1;
+            oGraph.XAxis.zoom(0.5f);
+            Assert.Equal(0.25, oGraph.XAxis.MinValue, 3);
+            Assert.Equal(0.75, oGraph.XAxis.MaxValue, 3);
+            oGraph.unZoom();
+            oGraph.zoomIn(0.1f);
+            Assert.Equal(0.9, oGraph.XAxis.MaxValue - oGraph.XAxis.MinValue, 3);
+            oGraph.unZoom();
+            oGraph.zoomOut(0.1f);
+            Assert.Equal(1.1, oGraph.XAxis.MaxValue - oGraph.XAxis.MinValue, 3);
+        }
+
+        [Fact]
+        public void ALeftVerticalAxisDrawsItsTicksBesideItsLine()
+        {
+            NumericGraph oGraph = new NumericGraph();
+            Axis oAxis = oGraph.addDataLine(data(1, 2)).YAxis;
+            using (Bitmap oBitmap = new Bitmap(400, 300))
+            using (Graphics oGraphics = Graphics.FromImage(oBitmap))
+            {
+                oGraphics.Clear(Color.White);
+                oAxis.setPosition(100, 20, 200, oGraphics);
+                Paint.call(oAxis, "Paint", oGraphics);
+                Assert.True(Paint.hasColor(oBitmap, Color.Black, new Rectangle(100, 0, oAxis.Width, 300)), "no axis drawn");
+                Assert.False(Paint.hasColor(oBitmap, Color.Black, new Rectangle(100 + oAxis.Width, 0, 300 - oAxis.Width, 300)), "ticks drawn right of the axis");
+            }
+        }
+
+        [Fact]
+        public void ALinearScaleAtItsDefaultPlacementIsDrawn()
+        {
+            LinearScale oScale = new LinearScale();
+            using (Bitmap oBitmap = new Bitmap(200, 60))
+            using (Graphics oGraphics = Graphics.FromImage(oBitmap))
+            {
+                oGraphics.Clear(Color.White);
+                Paint.call(oScale, "Draw", oGraphics, new Rectangle(10, 10, 180, 40));
+                Assert.True(Paint.hasColor(oBitmap, Color.Black, new Rectangle(0, 0, 200, 60)));
+            }
+        }
+
+        [Fact]
+        public void ABarMeterWiderInsideThanTallDrawsTheBarToItsValue()
+        {
+            BarMeter oMeter = new BarMeter();
+            oMeter.SetBounds(0, 0, 100, 110);
+            oMeter.CaptionVisible = true;
+            oMeter.CaptionText = "Level";
+            oMeter.MinValue = 0;
+            oMeter.MaxValue = 100;
+            Func<int> rightmostBar = () =>
+            {
+                Bitmap oBitmap = Paint.toBitmap(oMeter);
+                return Enumerable.Range(0, 100).Where(x => Paint.hasColor(oBitmap, Color.Aqua, new Rectangle(x, 0, 1, 110))).Max();
+            };
+            oMeter.Value = 10;
+            int iLow = rightmostBar();
+            oMeter.Value = 90;
+            int iHigh = rightmostBar();
+            Assert.True(iHigh - iLow > 40, "bar ends at " + iLow + " for 10 and at " + iHigh + " for 90");
+        }
+
+        private class Access : IMenuAccess
+        {
+            public UserLevel ActiveUserLevel { get { return UserLevel.SERVICE; } }
+        }
+
+        [Fact]
+        public void AMenuIsDrawnInItsForeColourAndWhenDisabledInItsInactiveColour()
+        {
+            MenuControl oMenu = new MenuControl(new MenuControlItem("MAIN", null), new Access());
+            oMenu.Size = new Size(200, 300);
+            oMenu.BackColor = Color.Black;
+            oMenu.ForeColor = Color.Yellow;
+            Rectangle oAll = new Rectangle(0, 0, 200, 300);
+            Bitmap oEnabled = Paint.toBitmap(oMenu);
+            Assert.True(Paint.hasColor(oEnabled, Color.Yellow, oAll), "enabled menu not in its ForeColor");
+            oMenu.Enabled = false;
+            Bitmap oDisabled = Paint.toBitmap(oMenu);
+            Assert.False(Paint.hasColor(oDisabled, Color.Yellow, oAll), "disabled menu in its ForeColor");
+            Assert.True(Paint.hasColor(oDisabled, oMenu.InactiveColor, oAll), "disabled menu not in its inactive colour");
         }
 
         [Fact]

@@ -61,6 +61,22 @@ namespace LogDataViewer.Tests
         }
 
         [Fact]
+        public void ABusyWorkerRejectsAnotherJobAndKeepsTheHandlersOfItsOwn()
+        {
+            using (UiThread oUi = new UiThread(() => new Form()))
+            {
+                AsyncWorker oWorker = oUi.invoke(() => new AsyncWorker(new MarshalingSyncInvokeSyncronizer(new WindowsControlSyncInvoker(oUi.Form))));
+                ManualResetEvent oFinish = new ManualResetEvent(false);
+                string osCompleted = null;
+                oWorker.RunWorkerAsync((s, e) => oFinish.WaitOne(20000), (s, e) => osCompleted = "first");
+                Assert.Throws<InvalidOperationException>(() => oWorker.RunWorkerAsync((s, e) => { }, (s, e) => osCompleted = "second"));
+                oFinish.Set();
+                Assert.True(oUi.waitFor(() => osCompleted != null), "no completion");
+                Assert.Equal("first", osCompleted);
+            }
+        }
+
+        [Fact]
         public void AsyncSynchronizerRunsAHandlerCalledOnTheUiThread()
         {
             using (UiThread oUi = new UiThread(() => new Form()))

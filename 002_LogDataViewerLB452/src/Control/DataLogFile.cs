@@ -66,6 +66,12 @@ namespace LogDataViewerLB452.Control
         public void stop()
         {
             a_oDataLogConfig.DataLogEnabled = false;
+            // The file is closed; the next start opens a new one.
+            if (a_oLogDataFile != null)
+            {
+                a_oLogDataFile.Close();
+                a_oLogDataFile = null;
+            }
         }
 
         public void doDataLog(String p_osDataLine, String p_osHeaderLine)
@@ -113,13 +119,14 @@ namespace LogDataViewerLB452.Control
 
                     a_iActualFileLine = 0;
                 }
-                catch (Exception e) { }
+                // A file that cannot be created stops the data log, so it no longer shows as on.
+                catch (Exception e) { stop(); }
             }
 
             try
             {
                 // If creating the file failed, the writer is still null and this throws; the empty
-                // catch drops the line, and the next call tries to create the file again.
+                // catch drops the line, and nothing more is logged until the log is started again.
                 a_oLogDataFile.WriteLine(p_osDataLine);
                 a_iActualFileLine ++;
                 // Flushed on every line so the file holds all written data if the program stops

@@ -60,9 +60,9 @@ namespace LogDataViewerLB452.Control
 
                 oCD.a_oDateTime = DateTime.ParseExact(sLogValues[0], "yyyy-MM-dd HH:mm:ss.f",CultureInfo.InvariantCulture);
                 uiChannelNumber = UInt32.Parse(sLogValues[1 + (i * 6)]);
-                fLevelValue = Single.Parse(sLogValues[2 + (i * 6)]);
-                fDetectorValue = Single.Parse(sLogValues[3 + (i * 6)]);
-                fDetectorTemperature = Single.Parse(sLogValues[4 + (i * 6)]);
+                fLevelValue = Single.Parse(sLogValues[2 + (i * 6)], CultureInfo.InvariantCulture);
+                fDetectorValue = Single.Parse(sLogValues[3 + (i * 6)], CultureInfo.InvariantCulture);
+                fDetectorTemperature = Single.Parse(sLogValues[4 + (i * 6)], CultureInfo.InvariantCulture);
                 // The calibration curve is the sixth field of the group, read before the state
                 // text in field five.
                 btCalCurveNumber = Byte.Parse(sLogValues[6 + (i * 6)]);

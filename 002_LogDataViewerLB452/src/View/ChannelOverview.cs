@@ -160,8 +160,8 @@ namespace LogDataViewerLB452.View
             _oErrorCurve.YAxisIndex = index;
                         
             // Applies the automatic scaling once after all curves are added, so the initial view
-            // covers the whole data set.
-            guiG_Graph.RestoreScale(guiG_Graph.GraphPane);
+            // covers the whole data set; the fixed minimums and the status range stay.
+            guiG_Graph.AxisChange();
 
             // Status icons and indicator fields start hidden until the first update() decides
             // which apply.

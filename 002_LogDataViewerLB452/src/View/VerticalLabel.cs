@@ -111,6 +111,9 @@ namespace LogDataViewerLB452.View
             }
 
             e.Graphics.DrawString( labelText, this.Font, foreBrush, xpos, ypos );
+            grayPen.Dispose();
+            grayBrush.Dispose();
+            foreBrush.Dispose();
         }
 
         /// <summary>

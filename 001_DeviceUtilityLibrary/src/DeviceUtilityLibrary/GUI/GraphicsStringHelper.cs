@@ -25,8 +25,8 @@ namespace DeviceUtilityLibrary.GUI
 			{
 				// A temporary font is built at the scaled size, e.g. 10 pt at ratio 1.5 measures
 				// as 15 pt.
-				Font newFont = new Font( font.Name, font.Size * m_fontRatio, font.Style);
-				return g.MeasureString(label, newFont);
+				using (Font newFont = new Font( font.Name, font.Size * m_fontRatio, font.Style))
+					return g.MeasureString(label, newFont);
 			}
 			else
 			{
@@ -39,6 +39,7 @@ namespace DeviceUtilityLibrary.GUI
 			{
 				Font newFont = new Font( font.Name, font.Size * m_fontRatio, font.Style);
 				g.DrawString( str, newFont, brush, x, y);
+				newFont.Dispose();
 			}
 			else
 			{
@@ -56,6 +57,7 @@ namespace DeviceUtilityLibrary.GUI
 				Font newFont = new Font( font.Name, font.Size * m_fontRatio, font.Style);
 				float yOffset = rect.Y + (rect.Height - g.MeasureString( str, newFont).Height)/2;
 				g.DrawString( str, newFont, brush, rect.X, yOffset);
+				newFont.Dispose();
 			}
 			else
 			{
@@ -73,6 +75,7 @@ namespace DeviceUtilityLibrary.GUI
 				float xOffset = rect.X + (rect.Width - g.MeasureString( str, newFont).Width);
 				float yOffset = rect.Y + (rect.Height - g.MeasureString( str, newFont).Height)/2;
 				g.DrawString( str, newFont, brush, xOffset, yOffset);
+				newFont.Dispose();
 			}
 			else
 			{
@@ -89,6 +92,7 @@ namespace DeviceUtilityLibrary.GUI
 				float xOffset = rect.X + (rect.Width - g.MeasureString( str, newFont).Width)/2;
 				float yOffset = rect.Y + (rect.Height - g.MeasureString( str, newFont).Height)/2;
 				g.DrawString( str, newFont, brush, xOffset, yOffset);
+				newFont.Dispose();
 			}
 			else
 			{
@@ -108,6 +112,7 @@ namespace DeviceUtilityLibrary.GUI
                 float xOffset = rect.X + (rect.Width - g.MeasureString(str, newFont).Width) / 2;
                 float yOffset = rect.Y + (rect.Height - g.MeasureString(str, newFont).Height) / 2;
                 g.DrawString(str, newFont, brush, xOffset, yOffset);
+                newFont.Dispose();
             }
             else
             {

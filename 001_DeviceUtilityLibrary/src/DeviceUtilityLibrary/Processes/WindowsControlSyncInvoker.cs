@@ -29,8 +29,9 @@ namespace DeviceUtilityLibrary.Processes
         {
             get
             {
-                if (this.SynchronizeControl != null)
-                    return base.SynchronizeControl.InvokeRequired;
+                Control oControl = this.SynchronizeControl;
+                if (oControl != null)
+                    return oControl.InvokeRequired;
                 else
                     return false;
             }
@@ -42,11 +43,12 @@ namespace DeviceUtilityLibrary.Processes
         /// </summary>
         object IMarshalingInvoker.Invoke(Delegate method, object[] args)
         {
-            if (this.SynchronizeControl != null)
+            Control oControl = this.SynchronizeControl;
+            if (oControl != null)
             {
                 try
                 {
-                    return this.SynchronizeControl.Invoke(method, args);
+                    return oControl.Invoke(method, args);
                 }
                 catch (ObjectDisposedException)
                 {

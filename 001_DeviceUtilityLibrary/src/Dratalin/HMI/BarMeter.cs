@@ -144,6 +144,7 @@ namespace Dratalin.HMI
 				// paint the border
 				if (m_BorderStyle != BorderStyle.None)
 				{
+					fillBrush.Dispose();
 					fillBrush = new SolidBrush(m_BorderColor);
 					// Top and left edges use the border colour. For Fixed3D the bottom and right
 					// use the shadow colour, and for other styles all four edges use the border
@@ -151,7 +152,10 @@ namespace Dratalin.HMI
 					rfGr.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Top, borderRectangle.Width, m_BorderSize);	// top
 					rfGr.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Top, m_BorderSize, borderRectangle.Height);	// left
 					if (m_BorderStyle == BorderStyle.Fixed3D)
+					{
+						fillBrush.Dispose();
 						fillBrush = new SolidBrush(m_BorderShadowColor);
+					}
 					rfGr.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Bottom - m_BorderSize, borderRectangle.Width, m_BorderSize);	// botton
 					rfGr.FillRectangle (fillBrush, borderRectangle.Right - m_BorderSize, borderRectangle.Top + m_BorderSize, m_BorderSize, borderRectangle.Height - m_BorderSize);	// right
 					// The rest of the layout works inside the border.
@@ -210,6 +214,7 @@ namespace Dratalin.HMI
 			catch
 			{
 				// somehow we had an exception...just fill in the client area:
+				fillBrush.Dispose();
 				fillBrush = new SolidBrush (this.BackColor);
 				rfGr.FillRectangle (fillBrush, ClientRectangle);
 			}
@@ -244,9 +249,9 @@ namespace Dratalin.HMI
 						{
 							int n= aValue.Length;
 							double total = 0.0;
-							// Only one-dimensional arrays are averaged, and they are not clamped
-							// to the scale like single values. An empty array gives 0/0, which is
-							// NaN.
+							// Only one-dimensional arrays are averaged, and the average is clamped
+							// to the scale like single values. An empty array keeps the previous
+							// value.
 							for (int i=0; i<n; i++) // loop around the array and sum all the values
 							{
 								// you can't have exceptions thrown in the window handler code so you have to do this
@@ -264,7 +269,9 @@ namespace Dratalin.HMI
 							// The divisor is the full length even when summing stopped early, so
 							// [10, 20, "x", 40] gives 30/4 = 7.5, not the mean of the numbers
 							// read.
-							m_value = total / (double) n;
+							if (n > 0)
+								m_value = Math.Min(Math.Max(total / (double) n, (double) Math.Min(m_scale.MinValue, m_scale.MaxValue)),
+									(double) Math.Max(m_scale.MinValue, m_scale.MaxValue));
 						}
 						else
 						{
@@ -703,6 +710,7 @@ namespace Dratalin.HMI
 			Pen borderPen = new Pen (m_BorderColor);
 			g.DrawLine (borderPen, m_barRectangle.Left,  m_barRectangle.Top,	m_barRectangle.Right, m_barRectangle.Top);
 			g.DrawLine (borderPen, m_barRectangle.Left,  m_barRectangle.Top,	m_barRectangle.Left,  m_barRectangle.Bottom);
+			borderPen.Dispose();
 			borderPen = new Pen (m_BorderShadowColor);
 			g.DrawLine (borderPen, m_barRectangle.Left,  m_barRectangle.Bottom,	m_barRectangle.Right, m_barRectangle.Bottom);
 			g.DrawLine (borderPen, m_barRectangle.Right, m_barRectangle.Top,	m_barRectangle.Right, m_barRectangle.Bottom);
@@ -824,6 +832,7 @@ namespace Dratalin.HMI
 					{
 						SolidBrush lowBrush = new SolidBrush(lowColor);
 						g.FillRectangle(lowBrush, barX, lowBarLevel, barWidth, barBottom - lowBarLevel);
+						lowBrush.Dispose();
 
 						// Above the high alarm, the band between the levels is normal and the top
 						// part is the high colour.
@@ -833,6 +842,7 @@ namespace Dratalin.HMI
 							{
 								normalBrush = new SolidBrush(normalColor);
 								g.FillRectangle(normalBrush, barX, highBarLevel, barWidth, lowBarLevel-highBarLevel);
+								normalBrush.Dispose();
 								normalBrush = new SolidBrush(highColor);
 								g.FillRectangle(normalBrush, barX, barY, barWidth, highBarLevel-barY);
 							}
@@ -862,6 +872,7 @@ namespace Dratalin.HMI
 					{
 						normalBrush = new SolidBrush(normalColor);
 						g.FillRectangle(normalBrush, barX, highBarLevel, barWidth, barBottom - highBarLevel);
+						normalBrush.Dispose();
 						normalBrush = new SolidBrush(highColor);
 						g.FillRectangle(normalBrush, barX, barY, barWidth, highBarLevel-barY);
 					}
@@ -876,12 +887,14 @@ namespace Dratalin.HMI
 				// draw the low alarm level:
 				if (m_scale.LowAlarmEnable && lowBarLevel < barBottom)
 				{
-					g.DrawLine(new Pen(lowColor), barX, lowBarLevel, barRectangle.Right - 2, lowBarLevel);
+					using (Pen alarmPen = new Pen(lowColor))
+						g.DrawLine(alarmPen, barX, lowBarLevel, barRectangle.Right - 2, lowBarLevel);
 				}
 
 				if (m_scale.HighAlarmEnable && highBarLevel > barRectangle.Top)
 				{
-					g.DrawLine(new Pen(highColor), barX, highBarLevel, barRectangle.Right - 2, highBarLevel);
+					using (Pen alarmPen = new Pen(highColor))
+						g.DrawLine(alarmPen, barX, highBarLevel, barRectangle.Right - 2, highBarLevel);
 				}
 			}
 
@@ -920,6 +933,7 @@ namespace Dratalin.HMI
 			Pen borderPen = new Pen (m_BorderColor);
 			g.DrawLine (borderPen, m_barRectangle.Left,  m_barRectangle.Top,	m_barRectangle.Right, m_barRectangle.Top);
 			g.DrawLine (borderPen, m_barRectangle.Left,  m_barRectangle.Top,	m_barRectangle.Left,  m_barRectangle.Bottom);
+			borderPen.Dispose();
 			borderPen = new Pen (m_BorderShadowColor);
 			g.DrawLine (borderPen, m_barRectangle.Left,  m_barRectangle.Bottom,	m_barRectangle.Right, m_barRectangle.Bottom);
 			g.DrawLine (borderPen, m_barRectangle.Right, m_barRectangle.Top,	m_barRectangle.Right, m_barRectangle.Bottom);
@@ -1035,6 +1049,7 @@ namespace Dratalin.HMI
 					{
 						SolidBrush lowBrush = new SolidBrush(lowColor);
 						g.FillRectangle(lowBrush, barLeft, barY, lowBarLevel-barLeft, barHeight);
+						lowBrush.Dispose();
 
 						if (value > m_scale.HighAlarmValue)
 						{
@@ -1042,6 +1057,7 @@ namespace Dratalin.HMI
 							{
 								normalBrush = new SolidBrush(normalColor);
 								g.FillRectangle(normalBrush, lowBarLevel, barY, highBarLevel-lowBarLevel, barHeight);
+								normalBrush.Dispose();
 								normalBrush = new SolidBrush(highColor);
 								g.FillRectangle(normalBrush, highBarLevel, barY, barX-highBarLevel, barHeight);
 							}
@@ -1071,6 +1087,7 @@ namespace Dratalin.HMI
 					{
 						normalBrush = new SolidBrush(normalColor);
 						g.FillRectangle(normalBrush, barLeft, barY, highBarLevel-barLeft, barHeight);
+						normalBrush.Dispose();
 						normalBrush = new SolidBrush(highColor);
 						g.FillRectangle(normalBrush, highBarLevel, barY, barX-highBarLevel, barHeight);
 					}
@@ -1085,12 +1102,14 @@ namespace Dratalin.HMI
 				// draw the low alarm level:
 				if (m_scale.LowAlarmEnable && lowBarLevel > barLeft)
 				{
-					g.DrawLine(new Pen(lowColor), lowBarLevel, barY, lowBarLevel, barRectangle.Bottom - 2);
+					using (Pen alarmPen = new Pen(lowColor))
+						g.DrawLine(alarmPen, lowBarLevel, barY, lowBarLevel, barRectangle.Bottom - 2);
 				}
 
 				if (m_scale.HighAlarmEnable && highBarLevel < barRectangle.Right)
 				{
-					g.DrawLine(new Pen(highColor), highBarLevel, barY, highBarLevel, barRectangle.Bottom - 2);
+					using (Pen alarmPen = new Pen(highColor))
+						g.DrawLine(alarmPen, highBarLevel, barY, highBarLevel, barRectangle.Bottom - 2);
 				}
 			}
 
@@ -1147,10 +1166,9 @@ namespace Dratalin.HMI
 			// zero and give an infinite or NaN fraction.
 			double fraction = (barValue-m_minVal)/(m_maxVal-m_minVal);
 			double position;
-			// The choice follows the orientation set in OnResize, while OnPaint picks the vertical
-			// or horizontal drawing from the inner rectangle's shape, so the two can disagree on
-			// near-square controls.
-			if (m_orientation == Orientation.Veritcal) //vertical, rely on height
+			// The choice follows the scale placement of the bar drawn last, which OnPaint picks from
+			// the inner rectangle's shape.
+			if (m_scale.Placement == AxisPlacement.Left) //vertical, rely on height
 			{
 				position				= m_scaleRectangle.Bottom - fraction * (m_scaleRectangle.Bottom - m_scaleRectangle.Top);
 				Point positionPoint		= Point.Empty;

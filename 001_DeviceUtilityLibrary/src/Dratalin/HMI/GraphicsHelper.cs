@@ -34,8 +34,8 @@ namespace Dratalin.HMI
             // A ratio other than 1 measures with a temporary font at Size times the ratio.
             if (m_fontRatio != 1)
             {
-                Font newFont = new Font(font.Name, font.Size * m_fontRatio, font.Style);
-                return g.MeasureString(label, newFont);
+                using (Font newFont = new Font(font.Name, font.Size * m_fontRatio, font.Style))
+                    return g.MeasureString(label, newFont);
             }
             else
             {
@@ -48,6 +48,7 @@ namespace Dratalin.HMI
             {
                 Font newFont = new Font(font.Name, font.Size * m_fontRatio, font.Style);
                 g.DrawString(str, newFont, brush, x, y);
+                newFont.Dispose();
             }
             else
             {
@@ -65,6 +66,7 @@ namespace Dratalin.HMI
                 Font newFont = new Font(font.Name, font.Size * m_fontRatio, font.Style);
                 float xOffset = rect.X + (rect.Width - g.MeasureString(str, newFont).Width);
                 g.DrawString(str, newFont, brush, xOffset, rect.Y);
+                newFont.Dispose();
             }
             else
             {
@@ -81,6 +83,7 @@ namespace Dratalin.HMI
                 // start 20 px in.
                 float xOffset = rect.X + (rect.Width - g.MeasureString(str, newFont).Width) / 2;
                 g.DrawString(str, newFont, brush, xOffset, rect.Y);
+                newFont.Dispose();
             }
             else
             {

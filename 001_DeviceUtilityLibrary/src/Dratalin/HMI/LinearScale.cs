@@ -294,6 +294,8 @@ namespace Dratalin.HMI
                 DrawLeft(g, rc);
 			else if (m_placement == AxisPlacement.Top)
 				DrawTop(g, rc);
+			else if (m_placement == AxisPlacement.Bottom)
+				DrawBottom(g, rc);
 		}
 
 		//-----------------------------------------------------------------------------

@@ -31,6 +31,14 @@ namespace DeviceUtilityLibrary.GUI.Animation
             this.a_oTimer.Tick += new EventHandler(timer_Tick);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            // The timer would otherwise keep ticking and keep the control alive.
+            if (disposing)
+                this.a_oTimer.Dispose();
+            base.Dispose(disposing);
+        }
+
         private void timer_Tick(object sender, System.EventArgs e)
         {
             // -1 means loop forever; otherwise play the given number of full loops, then stop the

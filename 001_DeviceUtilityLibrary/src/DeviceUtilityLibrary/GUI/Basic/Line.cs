@@ -37,6 +37,8 @@ namespace DeviceUtilityLibrary.GUI.Basic
 
         protected override void OnResize( EventArgs e )
         {
+            base.OnResize( e );
+            Invalidate();
         }
 
         /// <summary>
@@ -50,7 +52,8 @@ namespace DeviceUtilityLibrary.GUI.Basic
         protected override void OnPaint( PaintEventArgs e )
         {
             // Width-1 and Height-1 are the last pixel inside the client area.
-            e.Graphics.DrawLine( new Pen( this.ForeColor, ( float )a_iLineWidth ), 0, 0, this.Width - 1, this.Height - 1 );
+            using ( Pen oPen = new Pen( this.ForeColor, ( float )a_iLineWidth ) )
+                e.Graphics.DrawLine( oPen, 0, 0, this.Width - 1, this.Height - 1 );
         }
     }
 }

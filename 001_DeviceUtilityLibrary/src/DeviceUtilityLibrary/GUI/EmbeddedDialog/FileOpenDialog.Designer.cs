@@ -97,7 +97,7 @@ namespace DeviceUtilityLibrary.GUI.EmbeddedDialog
       System.IO.FileSystemInfo[] tempoFileSystemInfos = new System.IO.DirectoryInfo(p_osPath).GetFileSystemInfos();
       foreach (System.IO.FileSystemInfo  tempoFileSystemInfo in tempoFileSystemInfos)
       {
-        if (tempoFileSystemInfo.Extension.ToLower().Equals("." + p_osExtension))
+        if (tempoFileSystemInfo.Extension.ToLower().Equals("." + p_osExtension.ToLower()))
         {
           try
           {

@@ -56,6 +56,8 @@ namespace DeviceUtilityLibrary.GUI.EmbeddedDialog
             enReturn = oDialog.show(p_oParent);
             // Aborts and joins the worker so nothing is left running after the dialog returns.
             oDialog.stopWorkingThread();
+            // Disposing the dialog stops its progress timer.
+            oDialog.Dispose();
 
             // An exception thrown by the worker is rethrown on the caller's thread.
             if (oDialog.a_oWorkingException != null)
@@ -154,11 +156,12 @@ namespace DeviceUtilityLibrary.GUI.EmbeddedDialog
         /// </summary>
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(WorkingDialog));
             this.guiB_Cancel = new System.Windows.Forms.Button();
             this.guiL_Message = new System.Windows.Forms.Label();
             this.guiPB_Progress = new System.Windows.Forms.ProgressBar();
-            this.guiP_ProgressTimer = new System.Windows.Forms.Timer();
+            this.guiP_ProgressTimer = new System.Windows.Forms.Timer(this.components);
             this.SuspendLayout();
 
             resources.ApplyResources(this.guiB_Cancel, "guiB_Cancel");

@@ -100,15 +100,15 @@ namespace DeviceUtilityLibrary.GUI.Graph {
        a_fUnzoomedMax = a_fMaxValue;
        a_bZoomed = true;
       }
-      // The new range is delta*scale, taken half from each end. Min is lowered and max raised by
-      // half the difference, so the range grows for a scale below 1. Example: range 0..1 with
-      // scale 0.1 becomes -0.45..1.45.
+      // The new range is delta*scale, taken half from each end. Min is raised and max lowered by
+      // half the difference, so the range shrinks for a scale below 1. Example: range 0..1 with
+      // scale 0.1 becomes 0.45..0.55.
       float smallerRangeWidth = a_fDelta*p_fScale;
       float deltaWidth = a_fDelta-smallerRangeWidth;
 
       // MaxValue is set after MinValue has changed, so delta and stretch are recomputed twice.
-      MinValue = MinValue - deltaWidth/2;
-      MaxValue = MaxValue + deltaWidth/2;
+      MinValue = MinValue + deltaWidth/2;
+      MaxValue = MaxValue - deltaWidth/2;
     }
     
     /// <summary>
@@ -264,7 +264,7 @@ namespace DeviceUtilityLibrary.GUI.Graph {
               DrawLine(p_oGraphics, pen, a_iScaleLineLength, a_iHeight-a_iBorder-l_iPixel, 0, a_iHeight-a_iBorder-l_iPixel);
               DrawStringLeft(p_oGraphics, brush, new Rectangle(a_iScaleLineLength+2, a_iHeight-a_iBorder-l_iPixel-l_iLabelHeight/2, 10, l_iLabelHeight), label, Font);
             } else if (a_enPosition == AxisPosition.LEFT) {
-              DrawLine(p_oGraphics, pen, a_iLeft+a_iWidth, l_iPixel+a_iBorder, Width-a_iScaleLineLength, l_iPixel+a_iBorder);
+              DrawLine(p_oGraphics, pen, Width-1, l_iPixel+a_iBorder, Width-a_iScaleLineLength, l_iPixel+a_iBorder);
               DrawStringRight(p_oGraphics, brush, new Rectangle(0, l_iPixel+a_iBorder-l_iLabelHeight/2, Width-a_iScaleLineLength-2, l_iLabelHeight), label, Font);
             }
           }

@@ -81,18 +81,16 @@ namespace DeviceUtilityLibrary.GUI.Graph {
     /// </summary>
     public override int transformValue(float p_fValue, bool p_bShift) {
       // Value to pixel: the distance from min times the stretch, truncated. With shift, the result
-      // is mirrored by the pixel length.
+      // is mirrored by the last pixel, as in transformValueBack.
       int l_iPixelPosition = (int) ((p_fValue - MinValue) * a_fStretch);
       if (p_bShift)
-        l_iPixelPosition = l_iPixelPosition * -1 + a_iPixelLength;
+        l_iPixelPosition = l_iPixelPosition * -1 + a_iPixelLength - 1;
       return l_iPixelPosition;
     }
     /// <summary>
     /// Converts the Axis pixel values (pixel) into diagram coordinate values (value)
     /// </summary>
     protected override float transformValueBack(int p_iPosition, bool p_bShift) {
-      // Mirrors by PixelLength-1 here but by PixelLength in transformValue, so a round trip can
-      // differ by one pixel.
       if (p_bShift)
         p_iPosition = p_iPosition*(-1)+a_iPixelLength-1;
       return (float)p_iPosition/a_fStretch+MinValue;

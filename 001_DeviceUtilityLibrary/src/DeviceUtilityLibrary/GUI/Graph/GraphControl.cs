@@ -183,24 +183,24 @@ namespace DeviceUtilityLibrary.GUI.Graph
 		}
 
 		/// <summary>
-		/// Both zoom methods scale by 1 plus or minus the fraction, so 0.2 gives a factor of 1.2 in
-		/// and 0.8 out, applied to X and every Y axis alike.
+		/// Both zoom methods scale the range by 1 minus or plus the fraction, so 0.2 shows 0.8 of it
+		/// in and 1.2 out, applied to X and every Y axis alike.
 		/// </summary>
 		public void zoomIn(float p_fPercentage)
-		{
-			a_oGrid.XAxis.zoom(1 + p_fPercentage);
-			foreach (DataLine dl in a_oDataSets)
-			{
-				dl.YAxis.zoom(1 + p_fPercentage);
-			}
-			this.Refresh();
-		}
-		public void zoomOut(float p_fPercentage)
 		{
 			a_oGrid.XAxis.zoom(1 - p_fPercentage);
 			foreach (DataLine dl in a_oDataSets)
 			{
 				dl.YAxis.zoom(1 - p_fPercentage);
+			}
+			this.Refresh();
+		}
+		public void zoomOut(float p_fPercentage)
+		{
+			a_oGrid.XAxis.zoom(1 + p_fPercentage);
+			foreach (DataLine dl in a_oDataSets)
+			{
+				dl.YAxis.zoom(1 + p_fPercentage);
 			}
 			this.Refresh();
 		}
@@ -233,6 +233,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
 		/// </summary>
 		protected override void OnResize(EventArgs e)
 		{
+			base.OnResize(e);
 			this.Refresh();
 		}
 		/// <summary>
@@ -409,6 +410,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
 				}
 				this.Capture = false;
 				a_bInZoom = false;
+				a_oReversibleDrawer.Dispose();
 				a_oReversibleDrawer = null;
 				// Zoom is applied in grid-relative pixels; auto scaling is turned off per line so
 				// the next paint keeps the zoomed Y range.
@@ -423,6 +425,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
 					this.Refresh();
 				}
 			}
+			base.OnMouseUp(e);
 		}
 
 

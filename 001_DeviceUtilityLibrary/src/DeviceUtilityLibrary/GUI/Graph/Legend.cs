@@ -53,7 +53,8 @@ namespace DeviceUtilityLibrary.GUI.Graph
             Pen axisPen = new Pen(Color.Black, 1);
             Brush axisStringBrush = new SolidBrush(Color.Black);
 
-            FillRectangle(p_oGraphics, new SolidBrush(a_oBackColor), 0, 0, this.a_iWidth, this.a_iHeight);
+            using (SolidBrush oBackBrush = new SolidBrush(a_oBackColor))
+                FillRectangle(p_oGraphics, oBackBrush, 0, 0, this.a_iWidth, this.a_iHeight);
             DrawRectangle(p_oGraphics, axisPen, 0, 0, this.a_iWidth, this.a_iHeight);
 
             int iLineHeight = (int)GraphicsStringHelper.GetLabelSize(p_oGraphics, " ", this.Font).Height;
@@ -88,17 +89,21 @@ namespace DeviceUtilityLibrary.GUI.Graph
                 {
                     // The x1, y1, x2, y2 corners are turned into a width and height by
                     // FillRectangle, so the swatch is one line minus 2 pixels square.
-                    FillRectangle(p_oGraphics, new SolidBrush(oDataLine.Color), iCurrentPosition, this.a_iBorder + 2, iCurrentPosition + iLineHeight - 2, this.a_iBorder + iLineHeight);
+                    using (SolidBrush oLineBrush = new SolidBrush(oDataLine.Color))
+                        FillRectangle(p_oGraphics, oLineBrush, iCurrentPosition, this.a_iBorder + 2, iCurrentPosition + iLineHeight - 2, this.a_iBorder + iLineHeight);
                     DrawRectangle(p_oGraphics, axisPen, iCurrentPosition, this.a_iBorder + 2, iCurrentPosition + iLineHeight - 2, this.a_iBorder + iLineHeight);
                     // Skip past the swatch and a border on each side to reach the text start.
                     iCurrentPosition += this.a_iBorder + iLineHeight + this.a_iBorder;
 
                     DrawStringLeft(p_oGraphics, axisStringBrush, new Rectangle(iCurrentPosition, this.a_iBorder, this.a_iWidth - iCurrentPosition, this.a_iBorder + iLineHeight), oDataLine.Description, this.a_oFont);
                     // Advance by the shared description width, not this text's width, keeping the
-                    // slots evenly spaced.
-                    iCurrentPosition += iDescriptionLength + 3 * this.a_iBorder;
+                    // slots evenly spaced; with the two borders above, each entry takes the three
+                    // borders that were measured.
+                    iCurrentPosition += iDescriptionLength + this.a_iBorder;
                 }
             }
+            axisPen.Dispose();
+            axisStringBrush.Dispose();
         }
 
         /// <summary>

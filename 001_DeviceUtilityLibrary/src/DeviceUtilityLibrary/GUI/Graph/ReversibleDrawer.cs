@@ -7,7 +7,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
     /// <summary>
     /// This class draws reversible line on a device context. It can draw small rectangles.
     /// </summary>
-    public class ReversibleDrawer
+    public class ReversibleDrawer : IDisposable
     {
         internal enum PenStyle
         {
@@ -132,9 +132,16 @@ namespace DeviceUtilityLibrary.GUI.Graph
         }
 
         /// <summary>
-        /// The device context and the pen are freed only when the garbage collector finalizes this
-        /// object.
+        /// Frees the device context and the pen at the end of the drag; the finalizer frees them
+        /// only for a drawer that was not disposed.
         /// </summary>
+        public void Dispose()
+        {
+            DeleteObject(SelectObject(m_hDC, m_hOldPen));
+            ReleaseDC(m_hWnd, m_hDC);
+            GC.SuppressFinalize(this);
+        }
+
         ~ReversibleDrawer()
         {
             DeleteObject(SelectObject(m_hDC, m_hOldPen));

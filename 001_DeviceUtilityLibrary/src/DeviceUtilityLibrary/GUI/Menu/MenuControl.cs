@@ -312,6 +312,7 @@ namespace DeviceUtilityLibrary.GUI.Menu
 
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             Refresh();
         }
 
@@ -327,6 +328,12 @@ namespace DeviceUtilityLibrary.GUI.Menu
         {
             Rectangle oClipRectangle  = ClientRectangle;
 
+            // The active colour is chosen before the brush and pen are made from it.
+            if (this.Enabled) 
+                this.a_oActiveColor = this.ForeColor;
+            else
+                this.a_oActiveColor = this.a_oInactiveColor;
+
             SolidBrush ActiveBrush = new SolidBrush(this.a_oActiveColor);
             SolidBrush InactiveBrush = new SolidBrush(this.a_oInactiveColor);
 
@@ -338,10 +345,6 @@ namespace DeviceUtilityLibrary.GUI.Menu
             try
             {
                 g.Clear(this.BackColor);
-                if (this.Enabled) 
-                    this.a_oActiveColor = this.ForeColor;
-                else
-                    this.a_oActiveColor = this.a_oInactiveColor;
 
                 // The header must be laid out first. Items and back read its Rectangle.Width to
                 // choose the small font.
@@ -473,6 +476,8 @@ namespace DeviceUtilityLibrary.GUI.Menu
                 this.a_oScrollbar.Visible = iImOffset > this.a_iVisibleItems;
                 if (this.a_oScrollbar.Visible) this.a_oScrollbar.Refresh();
             }
+            ActiveBrush.Dispose();
+            InactiveBrush.Dispose();
         }
         protected void DrawMenuBack(Graphics g, Brush p_oActiveBrush, Pen p_oActivePen)
         {

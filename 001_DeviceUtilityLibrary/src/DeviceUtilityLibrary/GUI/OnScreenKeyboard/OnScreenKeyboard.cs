@@ -197,8 +197,9 @@ namespace DeviceUtilityLibrary.GUI.OnScreenKeyboard
                 // The arrow sits half a symbol below the center, and the stem rises from its right
                 // end to half a symbol above, which forms the return symbol.
                 GraphicsTools.drawHorizontalArrow(g, this.ForeColor, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 + a_iSymbolSize / 2, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 + a_iSymbolSize / 2, -a_iSymbolSize, 6);
-                // The 1-pixel pen is replaced by a 3-pixel one for the Enter stem; only the last
-                // pen is disposed at the end.
+                // The 1-pixel pen is replaced by a 3-pixel one for the Enter stem; the new pen is
+                // disposed at the end.
+                borderPen.Dispose();
                 borderPen = new Pen(p_oForeColor, 3.0f);
                 g.DrawLine(borderPen, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 + a_iSymbolSize / 2 + 1, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 + a_iSymbolSize / 2 + 2, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 + a_iSymbolSize / 2 + 1, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 - a_iSymbolSize / 2);
             }

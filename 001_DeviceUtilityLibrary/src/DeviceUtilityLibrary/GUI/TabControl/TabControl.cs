@@ -85,6 +85,7 @@ namespace DeviceUtilityLibrary.GUI.TabControl
         /// <param name="e"></param>
         protected override void OnResize(EventArgs e)
         {
+            base.OnResize(e);
             // Refresh repaints immediately instead of waiting for the message queue, so the tabs
             // follow the new size right away.
             Refresh();
@@ -137,7 +138,7 @@ namespace DeviceUtilityLibrary.GUI.TabControl
                 // Each tab starts one pixel right of the previous one's right edge and spans the
                 // full client height from the border strip down; with width 180 the tabs start at
                 // x = 0, 181, 362.
-                item.Rectangle = new Rectangle(w, a_iTabBorderSpace, a_iTabWidth, ClientRectangle.Height);
+                item.Rectangle = new Rectangle(w, a_iTabBorderSpace, a_iTabWidth, ClientRectangle.Height - a_iTabBorderSpace);
 
                 //Draw Selected Item Background
                 Point[] pa = new Point[5];

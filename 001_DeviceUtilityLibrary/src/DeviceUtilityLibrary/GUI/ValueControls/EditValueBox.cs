@@ -16,7 +16,7 @@ namespace DeviceUtilityLibrary.GUI.ValueControls
 
         private eOnScreenKeyboardLayout a_enKeyboardLayout = eOnScreenKeyboardLayout.NUMERIC;
 
-        [DefaultValue( "NUMERIC" )]
+        [DefaultValue( eOnScreenKeyboardLayout.NUMERIC )]
         public eOnScreenKeyboardLayout KeyboardLayout
         {
             get

@@ -61,6 +61,7 @@ namespace DeviceUtilityLibrary.GUI.ValueControls
       {
         a_oEditField.Hide();
         Controls.Remove(a_oEditField);
+        a_oEditField.Dispose();
         Refresh();
         Focus();
       }

@@ -432,6 +432,11 @@ namespace DeviceUtilityLibrary.Processes.AsyncWorker
             // safely register new event handlers
             lock (a_oLock)
             {
+                // A busy worker keeps the handlers of its running job.
+                if (a_bIsBusy)
+                {
+                    throw new System.InvalidOperationException("The AsyncWorker is busy.");
+                }
                 // These replace any handlers added through the events rather than adding to them,
                 // so handlers registered earlier are dropped for this run.
                 a_oDoWork = p_oDoWorkHandler;
@@ -838,12 +843,15 @@ namespace DeviceUtilityLibrary.Processes.AsyncWorker
                     {
                         // The ThreadAbortException is special. It is raised again at the end
                         // of this catch block and the thread terminates.
-                        a_uiAsynchronousNestingLevel = 0;
-                        a_oDoWorkTrhread = null;
-                        a_bIsBusy = false;
-                        a_bAbortingRequired = true;
-                        a_bCancelPending = true;
-                        a_bAsyncThreadIsRunning = false;
+                        lock (a_oLock)
+                        {
+                            a_uiAsynchronousNestingLevel = 0;
+                            a_oDoWorkTrhread = null;
+                            a_bIsBusy = false;
+                            a_bAbortingRequired = true;
+                            a_bCancelPending = true;
+                            a_bAsyncThreadIsRunning = false;
+                        }
                         // The work thread and possibly forms are already aborted or closed,
                         // thats is why we have a flag: bAsyncThreadIsRunning
                     }
