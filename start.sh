@@ -3,5 +3,5 @@
 set -euo pipefail
 cd "$(dirname "$0")"
 . ./env.sh
-dotnet build 002_LogDataViewerLB452/LogDataViewerLB452.csproj
-mono 002_LogDataViewerLB452/bin/Debug/net48/LogDataViewerLB452.exe "$@"
+dotnet build LogDataViewerLB452/LogDataViewerLB452.csproj
+mono LogDataViewerLB452/bin/Debug/net48/LogDataViewerLB452.exe "$@"
