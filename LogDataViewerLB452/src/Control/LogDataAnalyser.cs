@@ -33,7 +33,7 @@ namespace LogDataViewerLB452.Control
 
         public ChannelData[] decodeLogString(string p_osLogDataString)
         {
-            string sTimeDate;
+            string sStatus;
 
             UInt32 uiChannelNumber;
             float fLevelValue;
@@ -67,38 +67,38 @@ namespace LogDataViewerLB452.Control
                 // text in field five.
                 btCalCurveNumber = Byte.Parse(sLogValues[6 + (i * 6)]);
 
-                sTimeDate = sLogValues[5 + (i*6)];
+                sStatus = sLogValues[5 + (i*6)];
 
                 // With N/A the warning flag and error descriptor keep their defaults and the rest
                 // of the text is left unparsed.
-                if (sTimeDate.Contains("N/A"))
+                if (sStatus.Contains("N/A"))
                 {
-                    sTimeDate = sTimeDate.Replace("N/A", "");
+                    sStatus = sStatus.Replace("N/A", "");
                     oCD.a_enSystemState = SystemState.NOT_AVAILABLE;
                 }
                 else
                 {
-                    if (sTimeDate.Contains("RUN"))
+                    if (sStatus.Contains("RUN"))
                     {
-                        sTimeDate = sTimeDate.Replace("RUN", "");
+                        sStatus = sStatus.Replace("RUN", "");
                         oCD.a_enSystemState = SystemState.RUN;
                     }                   
-                    else if (sTimeDate.Contains("ERR"))
+                    else if (sStatus.Contains("ERR"))
                     {
-                        sTimeDate = sTimeDate.Replace("ERR", "");
+                        sStatus = sStatus.Replace("ERR", "");
                         oCD.a_enSystemState = SystemState.ERROR;
                     }
-                    else if (sTimeDate.Contains("STP"))
+                    else if (sStatus.Contains("STP"))
                     {
-                        sTimeDate = sTimeDate.Replace("STP", "");
+                        sStatus = sStatus.Replace("STP", "");
                         oCD.a_enSystemState = SystemState.STOP;
                     }
 
                     // The warning marker is stripped before the bracket search so it cannot end up
                     // inside the descriptor or the indicators.
-                    if (sTimeDate.Contains("-WAR"))
+                    if (sStatus.Contains("-WAR"))
                     {
-                        sTimeDate = sTimeDate.Replace("-WAR", "");
+                        sStatus = sStatus.Replace("-WAR", "");
                         oCD.a_bWarning = true;
                     }
                     else
@@ -106,12 +106,12 @@ namespace LogDataViewerLB452.Control
                         oCD.a_bWarning = false;
                     }
 
-                    if (sTimeDate.Contains("["))
+                    if (sStatus.Contains("["))
                     {
                         // Takes the text between the first '[' and the first ']'; a missing ']'
                         // gives a negative length and throws, which aborts the whole file load.
-                        oCD.a_osErrorDescriptor = sTimeDate.Substring(sTimeDate.IndexOf("[") + 1, sTimeDate.IndexOf("]") - sTimeDate.IndexOf("[") - 1);
-                        sTimeDate = sTimeDate.Replace("[" + oCD.a_osErrorDescriptor + "]", "");
+                        oCD.a_osErrorDescriptor = sStatus.Substring(sStatus.IndexOf("[") + 1, sStatus.IndexOf("]") - sStatus.IndexOf("[") - 1);
+                        sStatus = sStatus.Replace("[" + oCD.a_osErrorDescriptor + "]", "");
                     }
                     else
                     {
@@ -121,7 +121,7 @@ namespace LogDataViewerLB452.Control
 
                 // Whatever is left after removing state, warning and descriptor is kept as the
                 // status indicators.
-                oCD.a_osStatusIndicators = sTimeDate;
+                oCD.a_osStatusIndicators = sStatus;
 
                 oCD.a_fLevel = fLevelValue;
                 oCD.a_fDetectorValue = fDetectorValue;

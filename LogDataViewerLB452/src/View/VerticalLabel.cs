@@ -59,10 +59,10 @@ namespace LogDataViewerLB452.View
             float orgx, orgy;		
             float xpos, ypos;
             SizeF labelSize;
-            Color grey;
-            grey = this.BackColor;
-            Pen grayPen = new Pen(grey, 0);
-            SolidBrush grayBrush = new SolidBrush(grey);
+            Color backColor;
+            backColor = this.BackColor;
+            Pen backPen = new Pen(backColor, 0);
+            SolidBrush backBrush = new SolidBrush(backColor);
             SolidBrush foreBrush = new SolidBrush(this.ForeColor);
 
             base.OnPaint (e);
@@ -72,8 +72,8 @@ namespace LogDataViewerLB452.View
 
             // Paint the background in BackColor before the transform, while coordinates still
             // match the control.
-            e.Graphics.DrawRectangle( grayPen, 0, 0, labelWidth, labelHeight );
-            e.Graphics.FillRectangle( grayBrush, 0, 0, labelWidth, labelHeight );
+            e.Graphics.DrawRectangle( backPen, 0, 0, labelWidth, labelHeight );
+            e.Graphics.FillRectangle( backBrush, 0, 0, labelWidth, labelHeight );
 
             orgx = 0;
             orgy = labelHeight;
@@ -111,8 +111,8 @@ namespace LogDataViewerLB452.View
             }
 
             e.Graphics.DrawString( labelText, this.Font, foreBrush, xpos, ypos );
-            grayPen.Dispose();
-            grayBrush.Dispose();
+            backPen.Dispose();
+            backBrush.Dispose();
             foreBrush.Dispose();
         }
 

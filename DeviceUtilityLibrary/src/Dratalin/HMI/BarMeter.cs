@@ -128,14 +128,14 @@ namespace Dratalin.HMI
 			// All drawing goes to the paint buffer and is copied to the screen by Flush at the
 			// end, together with the empty OnPaintBackground, to avoid flicker.
 			PaintBuffer				pb				= new PaintBuffer(e, clientRectangle);
-			Graphics				rfGr			= pb.Graphics;
+			Graphics				g			= pb.Graphics;
 			SolidBrush				fillBrush		= new SolidBrush(this.BackColor);
 
 			// Any exception while drawing leaves a plain background instead of breaking the paint.
 			try
 			{
 				// fill in the background
-				rfGr.FillRectangle (fillBrush, clientRectangle);
+				g.FillRectangle (fillBrush, clientRectangle);
 
 				// draw the border last because the border stype might let the background fill over it
 				Rectangle borderRectangle = clientRectangle;
@@ -149,15 +149,15 @@ namespace Dratalin.HMI
 					// Top and left edges use the border colour. For Fixed3D the bottom and right
 					// use the shadow colour, and for other styles all four edges use the border
 					// colour.
-					rfGr.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Top, borderRectangle.Width, m_BorderSize);	// top
-					rfGr.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Top, m_BorderSize, borderRectangle.Height);	// left
+					g.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Top, borderRectangle.Width, m_BorderSize);	// top
+					g.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Top, m_BorderSize, borderRectangle.Height);	// left
 					if (m_BorderStyle == BorderStyle.Fixed3D)
 					{
 						fillBrush.Dispose();
 						fillBrush = new SolidBrush(m_BorderShadowColor);
 					}
-					rfGr.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Bottom - m_BorderSize, borderRectangle.Width, m_BorderSize);	// botton
-					rfGr.FillRectangle (fillBrush, borderRectangle.Right - m_BorderSize, borderRectangle.Top + m_BorderSize, m_BorderSize, borderRectangle.Height - m_BorderSize);	// right
+					g.FillRectangle (fillBrush, borderRectangle.Left, borderRectangle.Bottom - m_BorderSize, borderRectangle.Width, m_BorderSize);	// botton
+					g.FillRectangle (fillBrush, borderRectangle.Right - m_BorderSize, borderRectangle.Top + m_BorderSize, m_BorderSize, borderRectangle.Height - m_BorderSize);	// right
 					// The rest of the layout works inside the border.
 					drawingRectangle.Inflate(-m_BorderSize, -m_BorderSize);
 				}
@@ -168,8 +168,8 @@ namespace Dratalin.HMI
 					// Space is taken off in order: caption, then value readout, then margins for
 					// the scale. CalculateValueRectangle depends on the caption rectangle set
 					// here.
-					m_caption.Rectangle = CalculateCaptionRectangle(rfGr, drawingRectangle);
-					m_caption.Draw(rfGr, m_caption.Rectangle);
+					m_caption.Rectangle = CalculateCaptionRectangle(g, drawingRectangle);
+					m_caption.Draw(g, m_caption.Rectangle);
 					// adjust the drawing rectangle
 					drawingRectangle.Height -= m_caption.Rectangle.Height;
 					if (m_caption.Placement == CaptionPlacement.Top)
@@ -183,7 +183,7 @@ namespace Dratalin.HMI
 					// The caption rectangle is passed even when the caption is hidden. It keeps
 					// its last value, so the visibility check in CalculateValueRectangle is what
 					// matters.
-					m_displayValue.Rectangle = CalculateValueRectangle(rfGr, drawingRectangle, m_caption.Rectangle, valString);
+					m_displayValue.Rectangle = CalculateValueRectangle(g, drawingRectangle, m_caption.Rectangle, valString);
 					m_displayValue.Rectangle.Offset(0,-2);
 					// adjust the drawing rectangle
 					drawingRectangle.Height -= m_displayValue.Rectangle.Height;
@@ -197,9 +197,9 @@ namespace Dratalin.HMI
 
 				// paint the scale and the bar
 				if (drawingRectangle.Height > drawingRectangle.Width)
-					DrawVerticalBar(rfGr, drawingRectangle);
+					DrawVerticalBar(g, drawingRectangle);
 				else
-					DrawHorizontalBar(rfGr, drawingRectangle);
+					DrawHorizontalBar(g, drawingRectangle);
 
 				// paint the value
 				if (m_displayValue.Visible)
@@ -207,7 +207,7 @@ namespace Dratalin.HMI
 					// The readout is drawn after the bar so the bar cannot cover it.
 					if (m_displayValue.Rectangle != Rectangle.Empty)
 					{
-						m_displayValue.Draw(rfGr, m_displayValue.Rectangle, valString);
+						m_displayValue.Draw(g, m_displayValue.Rectangle, valString);
 					}
 				}
 			}
@@ -216,7 +216,7 @@ namespace Dratalin.HMI
 				// somehow we had an exception...just fill in the client area:
 				fillBrush.Dispose();
 				fillBrush = new SolidBrush (this.BackColor);
-				rfGr.FillRectangle (fillBrush, ClientRectangle);
+				g.FillRectangle (fillBrush, ClientRectangle);
 			}
 			
 			// dispose of resources:
@@ -1158,13 +1158,13 @@ namespace Dratalin.HMI
 
 		protected Point CalculateBarPosition(double barValue)
 		{
-			double m_minVal = (double) m_scale.MinValue;
-			double m_maxVal = (double) m_scale.MaxValue;
+			double minVal = (double) m_scale.MinValue;
+			double maxVal = (double) m_scale.MaxValue;
 			// Maps a value to a pixel on the scale: fraction 0 is MinValue, 1 is MaxValue. With
 			// Min 0, Max 100 and a vertical scale from Top 10 to Bottom 210, a value of 25 gives
 			// fraction 0.25 and Y = 210 - 0.25*200 = 160. Equal MinValue and MaxValue divide by
 			// zero and give an infinite or NaN fraction.
-			double fraction = (barValue-m_minVal)/(m_maxVal-m_minVal);
+			double fraction = (barValue-minVal)/(maxVal-minVal);
 			double position;
 			// The choice follows the scale placement of the bar drawn last, which OnPaint picks from
 			// the inner rectangle's shape.

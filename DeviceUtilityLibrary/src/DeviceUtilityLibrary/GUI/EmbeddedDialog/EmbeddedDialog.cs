@@ -62,43 +62,43 @@ namespace DeviceUtilityLibrary.GUI.EmbeddedDialog
 		/// </summary>
 		public EmbeddedDialogReturn show(Control p_oParent)
 		{
-			Control		acCp	= null;
+			Control		oHost	= null;
 
 			this.a_enReturn = EmbeddedDialogReturn.NOTHING;
 			
-			// Walks up to the child just beneath the outermost container. That container (acCp)
+			// Walks up to the child just beneath the outermost container. That container (oHost)
 			// hosts the dialog, and the child (p_oParent) is disabled while the dialog is shown.
-			while ((p_oParent.Parent != null) && (acCp == null))
+			while ((p_oParent.Parent != null) && (oHost == null))
 			{
 				if (p_oParent.Parent.Parent != null)
                     p_oParent = p_oParent.Parent;
 				else 
-                    acCp = p_oParent.Parent;
+                    oHost = p_oParent.Parent;
 			}
 			// The enabled state is saved so it can be restored exactly afterwards.
-			bool bUpdate = p_oParent.Enabled;
+			bool bParentEnabled = p_oParent.Enabled;
 			// A parent with no parent of its own hosts the dialog itself and is not disabled.
-			if (acCp == null) 
+			if (oHost == null) 
             {
-                acCp = p_oParent;
+                oHost = p_oParent;
             }
 			else 
             {
                 p_oParent.Enabled = false;
             }
 
-			acCp.Controls.Add(this);
+			oHost.Controls.Add(this);
 			// Centred in the host's client area. A 298 x 148 dialog in an 800 x 480 host is placed
 			// at 251, 166.
 			this.Location =  new Point(
 			
-                (acCp.ClientSize.Width  - this.Width) / 2,
-				(acCp.ClientSize.Height - this.Height) / 2);			
+                (oHost.ClientSize.Width  - this.Width) / 2,
+				(oHost.ClientSize.Height - this.Height) / 2);			
 			this.BringToFront();
 
 			try
 			{
-                while(this.a_enReturn == EmbeddedDialogReturn.NOTHING && ((p_oParent == acCp) || (p_oParent.TopLevelControl != null)))
+                while(this.a_enReturn == EmbeddedDialogReturn.NOTHING && ((p_oParent == oHost) || (p_oParent.TopLevelControl != null)))
                 {
                     System.Threading.Thread.Sleep(200);
                     Application.DoEvents();
@@ -110,16 +110,16 @@ namespace DeviceUtilityLibrary.GUI.EmbeddedDialog
 			
             try 
             {
-                p_oParent.Enabled = bUpdate;
+                p_oParent.Enabled = bParentEnabled;
 
             } 
             catch(Exception) 
             {
             }
 
-            acCp.Controls.Remove(this);
-			acCp.Invalidate();
-            acCp.Refresh();
+            oHost.Controls.Remove(this);
+			oHost.Invalidate();
+            oHost.Refresh();
 	
             return this.a_enReturn;      
 		}

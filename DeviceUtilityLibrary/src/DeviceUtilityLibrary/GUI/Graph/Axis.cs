@@ -170,14 +170,14 @@ namespace DeviceUtilityLibrary.GUI.Graph {
       a_iScaleDensity = INIT_SCALE_DENSITY;
       int l_iLabelHeight = (int)GraphicsStringHelper.GetLabelSize(p_oGraphics," ",Font).Height;
       // calculation of label size
-      float l_iIncreasing = (a_fMinValue<a_fMaxValue)?1:-1;
-      float v = a_fMinValue + l_iIncreasing*getOffset(p_iLength);
+      float l_fIncreasing = (a_fMinValue<a_fMaxValue)?1:-1;
+      float v = a_fMinValue + l_fIncreasing*getOffset(p_iLength);
       float l_fScaleWidth = getScaleWidth(p_iLength);
       // Measures every scale label so the widest one sets the spacing. If the scale width is zero
       // this loop never ends.
-      while (l_iIncreasing*v <= l_iIncreasing*a_fMaxValue) {
+      while (l_fIncreasing*v <= l_fIncreasing*a_fMaxValue) {
         l_iMaxScaleLabelLength = (int)System.Math.Max(GraphicsStringHelper.GetLabelSize(p_oGraphics,getScaleValue(v),Font).Width,l_iMaxScaleLabelLength);
-        v += l_iIncreasing*l_fScaleWidth;
+        v += l_fIncreasing*l_fScaleWidth;
       }
       // format options: scale description orientation, scale position and place for dimensioning of the diagramm
       if (a_enOrientation == AxisOrientation.HORIZONTAL) {
@@ -246,12 +246,12 @@ namespace DeviceUtilityLibrary.GUI.Graph {
           }
         }
         // paint the scale
-        float l_iIncreasing = (a_fMinValue<a_fMaxValue)?1:-1;
-        float l_fValue = a_fMinValue + l_iIncreasing*getOffset(a_iPixelLength);
+        float l_fIncreasing = (a_fMinValue<a_fMaxValue)?1:-1;
+        float l_fValue = a_fMinValue + l_fIncreasing*getOffset(a_iPixelLength);
         float l_fScaleWidth = getScaleWidth(a_iPixelLength);
         // Tick positions follow the same walk as in setPosition, so labels match the measured
         // widths.
-        while (l_iIncreasing*l_fValue <= l_iIncreasing*a_fMaxValue) {
+        while (l_fIncreasing*l_fValue <= l_fIncreasing*a_fMaxValue) {
           // LEFT-positioned axes use a mirrored pixel position.
           int l_iPixel = transformValue(l_fValue,a_enPosition == AxisPosition.LEFT);
           string label = getScaleValue(l_fValue);
@@ -268,7 +268,7 @@ namespace DeviceUtilityLibrary.GUI.Graph {
               DrawStringRight(p_oGraphics, brush, new Rectangle(0, l_iPixel+a_iBorder-l_iLabelHeight/2, Width-a_iScaleLineLength-2, l_iLabelHeight), label, Font);
             }
           }
-          l_fValue += l_iIncreasing*l_fScaleWidth;
+          l_fValue += l_fIncreasing*l_fScaleWidth;
         }
         
         pen.Dispose();

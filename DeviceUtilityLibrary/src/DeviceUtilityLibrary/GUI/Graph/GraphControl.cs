@@ -417,10 +417,10 @@ namespace DeviceUtilityLibrary.GUI.Graph
 				if (a_oZoomLast.X != -1)
 				{
 					a_oGrid.XAxis.zoom( a_oZoomOrigin.X - a_oGrid.Left, a_oZoomLast.X - a_oGrid.Left);
-					foreach(DataLine term in a_oDataSets)
+					foreach(DataLine line in a_oDataSets)
 					{
-						term.YAxis.zoom( a_oZoomOrigin.Y - a_oGrid.Top, a_oZoomLast.Y - a_oGrid.Top);
-						term.AutomaticAutoScale = false;
+						line.YAxis.zoom( a_oZoomOrigin.Y - a_oGrid.Top, a_oZoomLast.Y - a_oGrid.Top);
+						line.AutomaticAutoScale = false;
 					}
 					this.Refresh();
 				}

@@ -337,7 +337,7 @@ namespace DeviceUtilityLibrary.GUI.Menu
             SolidBrush ActiveBrush = new SolidBrush(this.a_oActiveColor);
             SolidBrush InactiveBrush = new SolidBrush(this.a_oInactiveColor);
 
-            Pen aePen = new Pen(a_oActiveColor, 1);
+            Pen ActivePen = new Pen(a_oActiveColor, 1);
 
             PaintBuffer     paintbuffer = new PaintBuffer(e, oClipRectangle);
             Graphics        g = paintbuffer.Graphics;
@@ -348,9 +348,9 @@ namespace DeviceUtilityLibrary.GUI.Menu
 
                 // The header must be laid out first. Items and back read its Rectangle.Width to
                 // choose the small font.
-                DrawMenuHeader(g, ActiveBrush, InactiveBrush, aePen);
-                DrawMenuItems(g, ActiveBrush, InactiveBrush, aePen);
-                if (this.a_bBackVisible) DrawMenuBack(g, ActiveBrush, aePen);
+                DrawMenuHeader(g, ActiveBrush, InactiveBrush, ActivePen);
+                DrawMenuItems(g, ActiveBrush, InactiveBrush, ActivePen);
+                if (this.a_bBackVisible) DrawMenuBack(g, ActiveBrush, ActivePen);
             }
             catch
             {
@@ -362,7 +362,7 @@ namespace DeviceUtilityLibrary.GUI.Menu
             g.Dispose();
             InactiveBrush.Dispose();
             ActiveBrush.Dispose();
-            aePen.Dispose();
+            ActivePen.Dispose();
         }
         protected void DrawMenuHeader(Graphics g, Brush p_oActiveBrush, SolidBrush p_oInActiveBrush, Pen p_oActivePen)
         {
@@ -382,12 +382,12 @@ namespace DeviceUtilityLibrary.GUI.Menu
             // paint the pathstring!!! only, if enabled
             if (a_bShowPath)
             {
-                string ssnPath = a_oActualMenuControlItem.ActualPath;
-                string ss = ssnPath.TrimStart(new char[] { ':', ' ' });
+                string osActualPath = a_oActualMenuControlItem.ActualPath;
+                string osPath = osActualPath.TrimStart(new char[] { ':', ' ' });
 
-                SizeF oLabelSize2 = GraphicsStringHelper.GetLabelSize(g, ss, this.PathFont);
+                SizeF oLabelSize2 = GraphicsStringHelper.GetLabelSize(g, osPath, this.PathFont);
                 Rectangle oRect = new Rectangle(a_iMainSeperatorIndendation, 1, this.a_oActualMenuControlItem.Rectangle.Width - 2*a_iMainSeperatorIndendation, (int)oLabelSize2.Height);
-                GraphicsStringHelper.DrawStringLeft(g, p_oInActiveBrush, oRect, ss, this.PathFont);
+                GraphicsStringHelper.DrawStringLeft(g, p_oInActiveBrush, oRect, osPath, this.PathFont);
 
                 // With the path shown, the title moves down by half the path line height so both
                 // fit in the band.

@@ -101,22 +101,22 @@ namespace DeviceUtilityLibrary.GUI.Menu
         {
             get
             {
-                string tmp = "";
+                string osPath = "";
                 try
                 {
-                    MenuControlItem mci = this.Parent;
-                    while (mci != null)
+                    MenuControlItem oMenuControlItem = this.Parent;
+                    while (oMenuControlItem != null)
                     {
-                        tmp = mci.Name + tmp;
-                        mci = mci.Parent;
-                        tmp = " :: " + tmp;
+                        osPath = oMenuControlItem.Name + osPath;
+                        oMenuControlItem = oMenuControlItem.Parent;
+                        osPath = " :: " + osPath;
                     }
                 }
                 catch (Exception e)
                 {
-                    tmp = e.Message + tmp;
+                    osPath = e.Message + osPath;
                 }
-                return tmp;
+                return osPath;
             }
         }
         /// <summary>

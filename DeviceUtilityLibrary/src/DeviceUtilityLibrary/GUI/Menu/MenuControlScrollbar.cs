@@ -77,7 +77,7 @@ namespace DeviceUtilityLibrary.GUI.Menu
                 Rectangle oClipRectangle  = ClientRectangle;
 
                 SolidBrush  ForeBrush = new SolidBrush(this.a_oMenuControl.ForeColor);
-                Pen         aePen = new Pen(this.a_oMenuControl.ForeColor, 1);
+                Pen         ForePen = new Pen(this.a_oMenuControl.ForeColor, 1);
 
                 PaintBuffer     paintbuffer = new PaintBuffer(e, oClipRectangle);
                 Graphics        g = paintbuffer.Graphics;
@@ -101,13 +101,13 @@ namespace DeviceUtilityLibrary.GUI.Menu
                     if (this.a_bPositionIndicator)
                     {
                         // border lines
-                        g.DrawLine(aePen, 0, l_iHeight + MenuControlScrollbar.TRANGLE_GAP,            0,          this.Height - l_iHeight - MenuControlScrollbar.TRANGLE_GAP);                                // left line
-                        g.DrawLine(aePen, this.Width - 1, l_iHeight + MenuControlScrollbar.TRANGLE_GAP, this.Width - 1, this.Height - l_iHeight - MenuControlScrollbar.TRANGLE_GAP);                    // right line
+                        g.DrawLine(ForePen, 0, l_iHeight + MenuControlScrollbar.TRANGLE_GAP,            0,          this.Height - l_iHeight - MenuControlScrollbar.TRANGLE_GAP);                                // left line
+                        g.DrawLine(ForePen, this.Width - 1, l_iHeight + MenuControlScrollbar.TRANGLE_GAP, this.Width - 1, this.Height - l_iHeight - MenuControlScrollbar.TRANGLE_GAP);                    // right line
 
                         // slider
-                        int line1 = (int)(this.Height - (l_iHeight + MenuControlScrollbar.TRANGLE_GAP) * 2);
+                        int trackHeight = (int)(this.Height - (l_iHeight + MenuControlScrollbar.TRANGLE_GAP) * 2);
                         // Pixels per displayable entry. A 148 track with 8 entries gives 18.5.
-                        float entryHeight = (line1 / (float)this.a_oMenuControl.DisplayableItems);
+                        float entryHeight = (trackHeight / (float)this.a_oMenuControl.DisplayableItems);
                         
                         float y = this.a_oMenuControl.VisibleItemsOffset * entryHeight;
                         float height = this.a_oMenuControl.VisibleItems * entryHeight;
@@ -127,7 +127,7 @@ namespace DeviceUtilityLibrary.GUI.Menu
 
                 g.Dispose();
                 ForeBrush.Dispose();
-                aePen.Dispose();
+                ForePen.Dispose();
             }
         }
         #endregion graphics
