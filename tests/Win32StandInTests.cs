@@ -21,7 +21,7 @@ namespace LogDataViewer.Tests
             oDf.WaitForExit();
 
             ulong ulFree = DirectoryUtil.getFreeSpace(osDirectory);
-            Assert.InRange((double)ulFree, double.Parse(asFigures[0]) - 50e6, double.Parse(asFigures[0]) + 50e6);
+            Assert.InRange(ulFree, double.Parse(asFigures[0]) - 50e6, double.Parse(asFigures[0]) + 50e6);
             Assert.Equal(ulong.Parse(asFigures[1]), DirectoryUtil.getTotalSpace(osDirectory));
         }
 

@@ -19,7 +19,7 @@ namespace DeviceUtilityLibrary.IO
 
         protected static string formatBytes(ulong p_ulBytes)
         {
-            float fSize = (float)p_ulBytes;
+            float fSize = p_ulBytes;
             byte bUnits = 0;
             // Divides while above 512, so 600 bytes shows as 0.59 KB; the bound on bUnits caps the
             // unit index.

@@ -105,7 +105,7 @@ namespace Dratalin.HMI
 			labelHeight = ( int ) sf.Height;
 
 			float y = rc.Top;
-			float yInc = ( float ) ( rc.Bottom - rc.Top ) / ( float ) finalTkCnt;
+			float yInc = ( float ) ( rc.Bottom - rc.Top ) / finalTkCnt;
 
 			float xTkRight = rc.Right;
 			float xTkLeft = xTkRight - ( labelHeight / 4 ) + 1;
@@ -122,7 +122,7 @@ namespace Dratalin.HMI
 				y += yInc;
 			}
 
-			yInc = (float) (rc.Bottom - rc.Top) / ( float ) majTkCnt ;
+			yInc = (float) (rc.Bottom - rc.Top) / majTkCnt ;
 			y = rc.Top;
 
 			xTkRight = rc.Right ;
@@ -145,7 +145,7 @@ namespace Dratalin.HMI
 			{
 				// Labels run bottom to top, from minimum to maximum, and are right-justified
 				// against the ticks.
-				y = rc.Bottom - ( int ) ( labelHeight / 2 );
+				y = rc.Bottom - labelHeight / 2;
 				float x = rc.Left ;
 
 				SolidBrush br = new SolidBrush( m_tickLabelColor );
@@ -197,7 +197,7 @@ namespace Dratalin.HMI
 			float x = rc.Left;
 			float yBottom = rc.Bottom;
 			float yTop = yBottom - ( labelHeight / 4 ) + 1;
-			float xInc = ( float ) (rc.Right - rc.Left) / (float) finalTkCnt;
+			float xInc = ( float ) (rc.Right - rc.Left) / finalTkCnt;
 
 			m_minorTickXValues = new float[ finalTkCnt + 1 ];
 
@@ -212,7 +212,7 @@ namespace Dratalin.HMI
 				x += xInc;
 			}
 
-			xInc = ( float ) ( rc.Right - rc.Left ) / ( float ) majTkCnt;
+			xInc = ( float ) ( rc.Right - rc.Left ) / majTkCnt;
 			x = rc.Left;
 
 			yBottom = rc.Bottom ;

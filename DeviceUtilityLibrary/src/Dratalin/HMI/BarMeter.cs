@@ -29,7 +29,7 @@ namespace Dratalin.HMI
 		protected BorderStyle			m_BorderStyle   = BorderStyle.Fixed3D;
 		protected Color					m_BorderColor   = Color.Black;
 		protected Color					m_BorderShadowColor = Color.LightGray;
-		protected short					m_BorderSize	= (short) 1;
+		protected short					m_BorderSize	= 1;
 
 		protected bool					m_QuickDrawMode	= false;
 		protected bool					m_sizeInit		= false;
@@ -270,7 +270,7 @@ namespace Dratalin.HMI
 							// [10, 20, "x", 40] gives 30/4 = 7.5, not the mean of the numbers
 							// read.
 							if (n > 0)
-								m_value = Math.Min(Math.Max(total / (double) n, (double) Math.Min(m_scale.MinValue, m_scale.MaxValue)),
+								m_value = Math.Min(Math.Max(total / n, (double) Math.Min(m_scale.MinValue, m_scale.MaxValue)),
 									(double) Math.Max(m_scale.MinValue, m_scale.MaxValue));
 						}
 						else
@@ -288,7 +288,7 @@ namespace Dratalin.HMI
 							// P is +1 for a normal scale and -1 when MinValue is above MaxValue,
 							// so the same two comparisons clamp an inverted scale. With Min 100,
 							// Max 0 and value 150, -150 < -100 clamps it to 100.
-							decimal P = (decimal) ((m_scale.MinValue < m_scale.MaxValue)?1:-1);
+							decimal P = (m_scale.MinValue < m_scale.MaxValue)?1:-1;
 							if (((float)P*m_value) < (double) (P * m_scale.MinValue))
 								m_value = (double) m_scale.MinValue;
 							if (((float)P*m_value) > (double) (P * m_scale.MaxValue))
@@ -1174,7 +1174,7 @@ namespace Dratalin.HMI
 				Point positionPoint		= Point.Empty;
 				// X for vertical and Y for horizontal read the bar rectangle from the previous
 				// layout; callers use only the coordinate along the scale.
-				positionPoint.X			= (int) ((m_barRectangle.Left + m_barRectangle.Right)/2);
+				positionPoint.X			= (m_barRectangle.Left + m_barRectangle.Right)/2;
 				positionPoint.Y			= (int) position;
 				return positionPoint;
 			}
@@ -1182,7 +1182,7 @@ namespace Dratalin.HMI
 			// horizontal, rely on width
 			position				= m_scaleRectangle.Left + fraction * (m_scaleRectangle.Right - m_scaleRectangle.Left);
 			Point positionPoint2	= Point.Empty;
-			positionPoint2.Y		= (int) ((m_barRectangle.Top + m_barRectangle.Bottom)/2);
+			positionPoint2.Y		= (m_barRectangle.Top + m_barRectangle.Bottom)/2;
 			positionPoint2.X		= (int) position;
 			return positionPoint2;
 		}

@@ -333,7 +333,7 @@ namespace Dratalin.HMI
 			float y = rc.Top;
 			// With a 100 pixel tall rectangle and 25 intervals, the minor ticks fall every 4
 			// pixels.
-			float yInc = ( float ) ( rc.Bottom - rc.Top ) / ( float ) finalTkCnt;
+			float yInc = ( float ) ( rc.Bottom - rc.Top ) / finalTkCnt;
 
 			float xTkRight = rc.Right ;
 			float xTkLeft = xTkRight - ( labelHeight / 4 ) + 1;
@@ -357,7 +357,7 @@ namespace Dratalin.HMI
 
 			// Major ticks are spaced over majTkCnt intervals, which gives majTkCnt + 1 positions
 			// including both ends.
-			yInc = ( float ) ( rc.Bottom - rc.Top ) / ( float ) majTkCnt;
+			yInc = ( float ) ( rc.Bottom - rc.Top ) / majTkCnt;
 			y = rc.Top;
 
 			xTkRight = rc.Right ;
@@ -378,7 +378,7 @@ namespace Dratalin.HMI
 				// Labels are stepped upward from the bottom, so label 0, the minimum, sits at the
 				// lowest tick; the start is offset by half a label height to centre text on the
 				// tick.
-				y = rc.Bottom - ( int ) ( labelHeight / 2 );
+				y = rc.Bottom - labelHeight / 2;
 				float x = rc.Left ;
 
 				SolidBrush br = new SolidBrush( m_tickLabelColor );
@@ -431,7 +431,7 @@ namespace Dratalin.HMI
 			float yBottom = rc.Bottom ;
 			float yTop = yBottom - ( labelHeight / 4 ) + 1;
 
-			float xInc = ( float ) ( rc.Right - rc.Left ) / ( float ) finalTkCnt;
+			float xInc = ( float ) ( rc.Right - rc.Left ) / finalTkCnt;
 
 			Pen penMin = new Pen( m_minorTickColor );
 			m_minorTickXValues = new float[ finalTkCnt + 1 ];
@@ -446,7 +446,7 @@ namespace Dratalin.HMI
 				x += xInc;
 			}
 
-			xInc = ( float ) ( rc.Right - rc.Left ) / ( float ) majTkCnt;
+			xInc = ( float ) ( rc.Right - rc.Left ) / majTkCnt;
 			x = rc.Left;
 
 			yBottom = rc.Bottom ;
@@ -518,12 +518,12 @@ namespace Dratalin.HMI
 			maxWid = GetMaxLabelSize( g );
 
 			// compute the x increment
-			float xInc = ( float ) ( rc.Right - rc.Left ) / ( float ) finalTkCnt;
+			float xInc = ( float ) ( rc.Right - rc.Left ) / finalTkCnt;
 
 			// position ticks relative to rectangle
 			float x = rc.X;
 			// Minor ticks run from one label height below the top up by a quarter label height.
-			float yTop = ( float ) rc.Y + ( float ) labelHeight;
+			float yTop = rc.Y + labelHeight;
 			float yBottom = yTop - ( labelHeight / 4f );// tick height
 
 			//extract values from the scale
@@ -548,7 +548,7 @@ namespace Dratalin.HMI
 			yTop = rc.Y + ( ( float ) labelHeight/ 2 );
 			yBottom = rc.Y + 1; // tick height
 
-			xInc = ( float ) ( rc.Right - rc.Left ) / ( float ) majTkCnt;
+			xInc = ( float ) ( rc.Right - rc.Left ) / majTkCnt;
 
 			m_majorTickXValues = new float[ majTkCnt + 1 ];
 
@@ -571,7 +571,7 @@ namespace Dratalin.HMI
 			if ( m_bShowLabels )
 			{
 				// draw the labels
-				yTop = ( float ) rc.Bottom - ( float ) labelHeight;
+				yTop = rc.Bottom - labelHeight;
 				x = rc.X - maxWid / 2;
 
 				SolidBrush br = new SolidBrush(m_tickLabelColor);

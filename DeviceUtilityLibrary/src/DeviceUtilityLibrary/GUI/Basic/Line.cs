@@ -52,7 +52,7 @@ namespace DeviceUtilityLibrary.GUI.Basic
         protected override void OnPaint( PaintEventArgs e )
         {
             // Width-1 and Height-1 are the last pixel inside the client area.
-            using ( Pen oPen = new Pen( this.ForeColor, ( float )a_iLineWidth ) )
+            using ( Pen oPen = new Pen( this.ForeColor, a_iLineWidth ) )
                 e.Graphics.DrawLine( oPen, 0, 0, this.Width - 1, this.Height - 1 );
         }
     }

@@ -52,7 +52,7 @@ namespace DeviceUtilityLibrary.GUI.Graph {
     /// </summary>
     public override float getScaleWidth(int p_iPixel) {
       float l_fDelta = MaxValue-MinValue;
-      int l_iPixelsForLineProbe = (int) ((float)p_iPixel/(float)a_iScaleDensity);
+      int l_iPixelsForLineProbe = (int) ((float)p_iPixel/a_iScaleDensity);
       int l_iNumberInterval = l_iPixelsForLineProbe;
       if (a_oDataSet != null) {
         // The number of point intervals in the visible range is halved until it fits the pixels
@@ -64,7 +64,7 @@ namespace DeviceUtilityLibrary.GUI.Graph {
       if (l_iNumberInterval < 2)
         l_iNumberInterval = 2;
       
-      return l_fDelta/(float) l_iNumberInterval;
+      return l_fDelta/l_iNumberInterval;
     }
     
     /// <summary>
@@ -93,7 +93,7 @@ namespace DeviceUtilityLibrary.GUI.Graph {
     protected override float transformValueBack(int p_iPosition, bool p_bShift) {
       if (p_bShift)
         p_iPosition = p_iPosition*(-1)+a_iPixelLength-1;
-      return (float)p_iPosition/a_fStretch+MinValue;
+      return p_iPosition/a_fStretch+MinValue;
     }
     #endregion
 	}

@@ -93,7 +93,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
             if (p_bShift)
                 p_iPixelPosition = -p_iPixelPosition + a_iPixelLength - 1;
 
-            float fValue = ((float)p_iPixelPosition / a_fStretch) + (float)MinValue;
+            float fValue = (p_iPixelPosition / a_fStretch) + MinValue;
 
             return fValue;
         }

@@ -303,7 +303,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
 				System.Collections.Generic.IEnumerator<DataLine> enu = a_oDataSets.GetEnumerator();
 				while (enu.MoveNext())
 				{
-					DataLine line = enu.Current as DataLine;
+					DataLine line = enu.Current;
 					if (line.AutomaticAutoScale)
 					{
 						line.autoScaleYAxis();
@@ -331,7 +331,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
 				enu = a_oDataSets.GetEnumerator();
 				while (enu.MoveNext())
 				{
-					DataLine line = enu.Current as DataLine;
+					DataLine line = enu.Current;
 					if (line.YAxis.Visible)
 						line.YAxis.Paint(g);
 				}

@@ -290,7 +290,7 @@ namespace DeviceUtilityLibrary.GUI.Graph
                 {
                     // In data mode the X position is the sample's fraction of the last index, as
                     // AxisData labels it. For example, 4 samples give 0, 1/3, 2/3 and 1.
-                    x_ = a_oXAxis.transformValue((float)i / (float)Math.Max(1, p_oDataLine.Data.Count - 1), false);
+                    x_ = a_oXAxis.transformValue((float)i / Math.Max(1, p_oDataLine.Data.Count - 1), false);
                 }
 
 

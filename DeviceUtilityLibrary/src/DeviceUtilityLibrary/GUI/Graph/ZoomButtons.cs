@@ -125,18 +125,18 @@ namespace DeviceUtilityLibrary.GUI.Graph {
       guiB_UnZoom.Left = a_iBorder;
       // Buttons fill the width except for a border on each side.
       guiB_UnZoom.Width = p_iWidth - a_iBorder - a_iBorder;
-      guiB_UnZoom.Height = (int)(iUsableHeight / 5);
+      guiB_UnZoom.Height = iUsableHeight / 5;
 
       // Each button is placed below the previous one, so the order of these steps matters.
       guiB_ZoomIn.Top = a_iSpace + guiB_UnZoom.Bottom;
       guiB_ZoomIn.Left = a_iBorder;
       guiB_ZoomIn.Width = guiB_UnZoom.Width;
-      guiB_ZoomIn.Height = (int)(iUsableHeight / 5) * 2;
+      guiB_ZoomIn.Height = (iUsableHeight / 5) * 2;
 
       guiB_ZoomOut.Top = a_iSpace + guiB_ZoomIn.Bottom;
       guiB_ZoomOut.Left = a_iBorder;
       guiB_ZoomOut.Width = guiB_UnZoom.Width;
-      guiB_ZoomOut.Height = (int)(iUsableHeight / 5) * 2;
+      guiB_ZoomOut.Height = (iUsableHeight / 5) * 2;
     }
     #endregion
 

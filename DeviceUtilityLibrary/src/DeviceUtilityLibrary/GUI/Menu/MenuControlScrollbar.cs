@@ -105,7 +105,7 @@ namespace DeviceUtilityLibrary.GUI.Menu
                         g.DrawLine(ForePen, this.Width - 1, l_iHeight + MenuControlScrollbar.TRANGLE_GAP, this.Width - 1, this.Height - l_iHeight - MenuControlScrollbar.TRANGLE_GAP);                    // right line
 
                         // slider
-                        int trackHeight = (int)(this.Height - (l_iHeight + MenuControlScrollbar.TRANGLE_GAP) * 2);
+                        int trackHeight = this.Height - (l_iHeight + MenuControlScrollbar.TRANGLE_GAP) * 2;
                         // Pixels per displayable entry. A 148 track with 8 entries gives 18.5.
                         float entryHeight = (trackHeight / (float)this.a_oMenuControl.DisplayableItems);
                         

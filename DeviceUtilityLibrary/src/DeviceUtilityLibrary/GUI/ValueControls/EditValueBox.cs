@@ -52,7 +52,7 @@ namespace DeviceUtilityLibrary.GUI.ValueControls
 
                 this.EditField = l_oField;
 
-                this.Controls.Add( ( Control )this.EditField );
+                this.Controls.Add( this.EditField );
                 
                 ValueTextBox.showInputPanel(this);
 
@@ -74,7 +74,7 @@ namespace DeviceUtilityLibrary.GUI.ValueControls
                 ( ( EditValueField )this.EditField ).EditDoneEvent -= new EditDoneDelegate( editDoneHandler );
 
                 this.EditField.Hide();
-                this.Controls.Remove( ( Control )this.EditField );
+                this.Controls.Remove( this.EditField );
 
                 this.Refresh();
 
