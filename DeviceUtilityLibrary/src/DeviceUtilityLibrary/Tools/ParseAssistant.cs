@@ -10,62 +10,38 @@ namespace DeviceUtilityLibrary.Tools
     {
         public static bool TryParse(string s, out int p_iResult)
         {
-            bool bReturn = false;
-            
             // .NET method instead
-            bReturn = Int32.TryParse(s, out p_iResult);
-            
-            return bReturn;
+            return Int32.TryParse(s, out p_iResult);
         }
 
         public static bool TryParse(string s, out Byte p_btResult)
         {
-            bool bReturn = false;
-            
             // .NET method instead
-            bReturn = Byte.TryParse(s, out p_btResult);
-            
-            return bReturn;
+            return Byte.TryParse(s, out p_btResult);
         }
 
         public static bool TryParse(string s, out Int16 p_siResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = Int16.TryParse(s, out p_siResult);
-
-            return bReturn;
+            return Int16.TryParse(s, out p_siResult);
         }
 
         public static bool TryParse(string s, out Int64 p_liResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = Int64.TryParse(s, out p_liResult);
-
-            return bReturn;
+            return Int64.TryParse(s, out p_liResult);
         }
 
         public static bool TryParse(string s, out decimal p_dResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = Decimal.TryParse(s, out p_dResult);
-
-            return bReturn;
+            return Decimal.TryParse(s, out p_dResult);
         }
 
         public static bool TryParse(string s, out float p_fResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = Single.TryParse(s, out p_fResult);
-
-            return bReturn;
+            return Single.TryParse(s, out p_fResult);
         }
 
         /// <summary>
@@ -74,52 +50,32 @@ namespace DeviceUtilityLibrary.Tools
         /// </summary>
         public static bool TryParse(string s, out double p_dResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = Double.TryParse(s, out p_dResult);
-
-            return bReturn;
+            return Double.TryParse(s, out p_dResult);
         }
 
         public static bool TryParse(string s, out sbyte p_sbResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = SByte.TryParse(s, out p_sbResult);
-
-            return bReturn;
+            return SByte.TryParse(s, out p_sbResult);
         }
 
         public static bool TryParse(string s, out uint p_uiResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = UInt32.TryParse(s, out p_uiResult);
-
-            return bReturn;
+            return UInt32.TryParse(s, out p_uiResult);
         }
 
         public static bool TryParse(string s, out ulong p_ulResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = UInt64.TryParse(s, out p_ulResult);
-
-            return bReturn;
+            return UInt64.TryParse(s, out p_ulResult);
         }
 
         public static bool TryParse(string s, out ushort p_usResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = UInt16.TryParse(s, out p_usResult);
-
-            return bReturn;
+            return UInt16.TryParse(s, out p_usResult);
         }
 
         /// <summary>
@@ -128,12 +84,8 @@ namespace DeviceUtilityLibrary.Tools
         /// </summary>
         public static bool TryParse(string s, out DateTime p_odtResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = DateTime.TryParse(s, out p_odtResult);
-
-            return bReturn;
+            return DateTime.TryParse(s, out p_odtResult);
         }
 
         /// <summary>
@@ -142,12 +94,8 @@ namespace DeviceUtilityLibrary.Tools
         /// </summary>
         public static bool TryParse(string s, out bool p_bResult)
         {
-            bool bReturn = false;
-
             // .NET method instead
-            bReturn = bool.TryParse(s, out p_bResult);
-
-            return bReturn;
+            return bool.TryParse(s, out p_bResult);
         }
     }
 }

@@ -262,7 +262,7 @@ namespace Dratalin.HMI
 		internal override string[] GetNames()
 		{
 			// This list has a different order from the base class and adds the alarm properties.
-			string[] s = new string[]
+			return new string[]
 				{
 					"MinValue",
 					"MaxValue",
@@ -280,8 +280,6 @@ namespace Dratalin.HMI
 					"LabelFont",
 					"LabelPrecision"
 				};
-
-			return s;
 		}
 
 		//-----------------------------------------------------------------------------

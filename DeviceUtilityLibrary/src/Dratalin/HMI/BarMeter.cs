@@ -670,8 +670,7 @@ namespace Dratalin.HMI
 			// Builds a format such as "{0:f2}" for a precision of 2, so 3.14159 shows as "3.14".
 			string format	= string.Format("0:f{0}", m_displayValue.Precision);
 			string format2  = "{" + format + "}";
-			string		rvString = string.Format(format2, value);
-			return rvString;
+			return string.Format(format2, value);
 		}
 
 		protected void DrawVerticalBar(Graphics g, Rectangle drawingRectangle)
@@ -1121,7 +1120,6 @@ namespace Dratalin.HMI
 		/// </summary>
 		protected void DrawDisplayValue(Graphics g, Rectangle rc)
 		{
-            Rectangle realRectangle	= Rectangle.Empty;
 		}
 
 		protected Rectangle CalculateValueRectangle(Graphics g, Rectangle clientRectangle, Rectangle captionRectangle, string value)

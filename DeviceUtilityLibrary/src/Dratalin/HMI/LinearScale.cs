@@ -271,7 +271,7 @@ namespace Dratalin.HMI
 		//-----------------------------------------------------------------------------
 		internal virtual string[] GetNames()
 		{
-			string[] s = new string[]
+			return new string[]
 				{
 					"MinValue",
 					"MaxValue",
@@ -283,7 +283,6 @@ namespace Dratalin.HMI
 					"MinorTickColor",
 					"TickLabelColor"
 				};
-			return s;
 		}
 
 		//-----------------------------------------------------------------------------
@@ -668,12 +667,10 @@ namespace Dratalin.HMI
 		{
 			float fMaxX = 0;
 			float fX = 0;
-			string sTemp = string.Empty;
 
             foreach (TickLabel l in m_labels)
             {
-                sTemp = l.Label;
-                fX = GraphicsHelper.GetLabelSize(g, sTemp, m_font).Width;
+                fX = GraphicsHelper.GetLabelSize(g, l.Label, m_font).Width;
                 if (fX > fMaxX)
                 {
                     fMaxX = fX;
@@ -692,12 +689,10 @@ namespace Dratalin.HMI
 			float fX = 0;
 			SizeF szR;
 			SizeF szMax = SizeF.Empty;
-			string sTemp = string.Empty;
 
             foreach (TickLabel l in m_labels)
             {
-                sTemp = l.Label;
-                szR = GraphicsHelper.GetLabelSize(g, sTemp, m_font);
+                szR = GraphicsHelper.GetLabelSize(g, l.Label, m_font);
                 fX = szR.Width;
                 if (fX > fMaxX)
                 {

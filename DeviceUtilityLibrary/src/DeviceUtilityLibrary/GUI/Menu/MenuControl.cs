@@ -382,8 +382,7 @@ namespace DeviceUtilityLibrary.GUI.Menu
             // paint the pathstring!!! only, if enabled
             if (a_bShowPath)
             {
-                string osActualPath = a_oActualMenuControlItem.ActualPath;
-                string osPath = osActualPath.TrimStart(new char[] { ':', ' ' });
+                string osPath = a_oActualMenuControlItem.ActualPath.TrimStart(new char[] { ':', ' ' });
 
                 SizeF oLabelSize2 = GraphicsStringHelper.GetLabelSize(g, osPath, this.PathFont);
                 Rectangle oRect = new Rectangle(a_iMainSeperatorIndendation, 1, this.a_oActualMenuControlItem.Rectangle.Width - 2*a_iMainSeperatorIndendation, (int)oLabelSize2.Height);
@@ -414,8 +413,6 @@ namespace DeviceUtilityLibrary.GUI.Menu
         {                        
             int         iYPos = this.a_iMainGap;
             int         iImOffset = 0;
-            SolidBrush  ActiveBrush = new SolidBrush(this.a_oActiveColor);
-            SolidBrush  InactiveBrush = new SolidBrush(this.a_oInactiveColor);
 
             foreach (MenuControlItem l_oMenuItem in this.a_oActualMenuControlItem.SubItems)
             {
@@ -476,8 +473,6 @@ namespace DeviceUtilityLibrary.GUI.Menu
                 this.a_oScrollbar.Visible = iImOffset > this.a_iVisibleItems;
                 if (this.a_oScrollbar.Visible) this.a_oScrollbar.Refresh();
             }
-            ActiveBrush.Dispose();
-            InactiveBrush.Dispose();
         }
         protected void DrawMenuBack(Graphics g, Brush p_oActiveBrush, Pen p_oActivePen)
         {

@@ -918,15 +918,14 @@ namespace DeviceUtilityLibrary.Processes.AsyncWorker
         private void ProcessDelegate(Delegate del, params object[] args)
         {
             // assure non-null value
-            Delegate invokationList = del;
-            if (invokationList == null)
+            if (del == null)
             {
                 // quit on no handler registered
                 return;
             }
 
             // iterate through the invocation list
-            Delegate[] delegatesInvocationList = invokationList.GetInvocationList();
+            Delegate[] delegatesInvocationList = del.GetInvocationList();
             foreach (Delegate currentDelegate in delegatesInvocationList)
             {
                 // cancel on early abort request
