@@ -11,14 +11,14 @@ namespace LogDataViewerLB452.Control
 
     public class DataLogConfig
     {
-        private string a_osDataLogFileName = "datalog.txt";
-        private string a_osDataLogDirectory = "C:";
-        private bool a_bDataLogEnabled = false;
+        private string a_osDataLogFileName = DataLogFile.DATALOG_FILE_NAME;
+        private string a_osDataLogDirectory = DataLogFile.DEFAULT_LOG_DIRECTORY;
+        private bool a_bDataLogEnabled = DataLogFile.DEFAULT_LOG_ENABLED;
         /// <summary>
         /// The interval is in seconds and defaults to 5. It is serialized as-is, so a value read
         /// from the options file does not go through the LogInterval range check.
         /// </summary>
-        private float a_fDataLogInterval = 5;       // Time interval between data log
+        private float a_fDataLogInterval = DataLogManager.DEFAULT_LOG_INTERVAL;       // Time interval between data log
 
         public string DataLogFileName
         {

@@ -35,7 +35,7 @@ namespace DeviceUtilityLibrary.GUI.Graph {
     private const int INIT_SCALE_DENSITY = 50;
     private int a_iScaleLineLength = 5;
     private int a_iAxisSpace = 5;
-    protected int a_iScaleDensity = 50;
+    protected int a_iScaleDensity = INIT_SCALE_DENSITY;
     private int a_iBorder = 20;
     private int a_iAxisDimension = 0;
     private int a_iLabelSize = 0;

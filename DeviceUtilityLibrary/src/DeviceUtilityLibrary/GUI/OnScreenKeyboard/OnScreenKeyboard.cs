@@ -166,7 +166,7 @@ namespace DeviceUtilityLibrary.GUI.OnScreenKeyboard
 
             // Code 20 is Caps Lock; its key is drawn in the pressed color while Caps Lock is on,
             // so it shows the current state.
-            if (p_oKey.KeyCode == 20) // Capslock
+            if (p_oKey.KeyCode == (byte)KeyBoardUtil.VirtualKey.CAPITAL) // Capslock
             {
                 if (KeyBoardUtil.IsCapsLock())
                 {
@@ -176,14 +176,14 @@ namespace DeviceUtilityLibrary.GUI.OnScreenKeyboard
 
             GraphicsTools.drawRoundedRectangle(g, borderPen, p_oButtonColor, p_oKey.Rectangle, new Size(10, 10));
             //Ziechnen der KeyItemsymbole
-            if (p_oKey.KeyCode == 8) // Backspace
+            if (p_oKey.KeyCode == (byte)KeyBoardUtil.VirtualKey.BACK) // Backspace
             {
                 // Arrow from right to left: it starts half a symbol width right of the center and
                 // the negative length points it left; with symbol size 20 and a key at x 0, width
                 // 45, it runs from 32 to 12.
                 GraphicsTools.drawHorizontalArrow(g, this.ForeColor, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 + a_iSymbolSize / 2, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2, -a_iSymbolSize, 10);
             }
-            else if (p_oKey.KeyCode == 9) // Tab
+            else if (p_oKey.KeyCode == (byte)KeyBoardUtil.VirtualKey.TAB) // Tab
             {
                 // The Tab symbol is two opposed arrows six pixels above and below the center, each
                 // with a stop bar at its tip.
@@ -192,7 +192,7 @@ namespace DeviceUtilityLibrary.GUI.OnScreenKeyboard
                 g.DrawLine(borderPen, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 - a_iSymbolSize / 2, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 - 6 - 3, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 - a_iSymbolSize / 2, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 - 6 + 3);
                 g.DrawLine(borderPen, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 + a_iSymbolSize / 2 + 1, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 + 6 - 3, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 + a_iSymbolSize / 2 + 1, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 + 6 + 3);
             }
-            else if (p_oKey.KeyCode == 13) // Enter
+            else if (p_oKey.KeyCode == (byte)KeyBoardUtil.VirtualKey.RETURN) // Enter
             {
                 // The arrow sits half a symbol below the center, and the stem rises from its right
                 // end to half a symbol above, which forms the return symbol.
@@ -203,7 +203,7 @@ namespace DeviceUtilityLibrary.GUI.OnScreenKeyboard
                 borderPen = new Pen(p_oForeColor, 3.0f);
                 g.DrawLine(borderPen, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 + a_iSymbolSize / 2 + 1, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 + a_iSymbolSize / 2 + 2, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2 + a_iSymbolSize / 2 + 1, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 - a_iSymbolSize / 2);
             }
-            else if (p_oKey.KeyCode == 20) // CapsLock
+            else if (p_oKey.KeyCode == (byte)KeyBoardUtil.VirtualKey.CAPITAL) // CapsLock
             {
                 // Points up: it starts half a symbol below the center and has a negative length.
                 GraphicsTools.drawVerticalArrow(g, this.ForeColor, p_oKey.Rectangle.X + p_oKey.Rectangle.Width / 2, p_oKey.Rectangle.Y + p_oKey.Rectangle.Height / 2 + a_iSymbolSize / 2, -a_iSymbolSize, 20);
